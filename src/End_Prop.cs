@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using Umeng;
-using LORNENOR;
 
 public class End_Prop : MonoBehaviour {
 	public tk2dSprite Tag1;

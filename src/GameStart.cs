@@ -1,0 +1,22 @@
+using UnityEngine;
+
+/// <summary>
+/// The start: registers the game's scenes, built as code the way the engine would load them.
+/// </summary>
+public class GameStart
+{
+    public const string FirstScene = "Logo";
+
+    public static void Register()
+    {
+        Engine.RegisterScene(FirstScene, BuildLogo);
+    }
+
+    /// <summary>
+    /// The logo scene: LogoManager loads the main scene after its time.
+    /// </summary>
+    private static void BuildLogo()
+    {
+        new GameObject("LogoManager").AddComponent<LogoManager>();
+    }
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Whether the player has been asked for a review.
+/// </summary>
+public enum ReviewState
+{
+    Off,
+    On
+}

@@ -1,0 +1,50 @@
+// Stand-in for UnityEngine.Input: the mouse (button 0 as the touch) and keys, set by the host for one
+// frame at a time, and the KeyCode names the scripts use.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public enum KeyCode
+    {
+        None, Escape, Space, Return, Backspace, Menu,
+        A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
+        UpArrow, DownArrow, LeftArrow, RightArrow
+    }
+
+    public static class Input
+    {
+        internal static HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
+        internal static Vector3 position;
+        private static bool held;
+        private static bool down;
+        private static bool up;
+
+        public static Vector3 mousePosition { get { return position; } }
+        public static bool GetMouseButtonDown(int button) { return button == 0 && down; }
+        public static bool GetMouseButton(int button) { return button == 0 && held; }
+        public static bool GetMouseButtonUp(int button) { return button == 0 && up; }
+        public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
+        public static bool GetKey(KeyCode key) { return keysDown.Contains(key); }
+        public static int touchCount { get { return held ? 1 : 0; } }
+
+        internal static void Press(Vector3 at)
+        {
+            position = at;
+            held = true;
+            down = true;
+        }
+
+        internal static void Lift()
+        {
+            if (held) up = true;
+            held = false;
+        }
+
+        internal static void EndFrame()
+        {
+            down = false;
+            up = false;
+            keysDown.Clear();
+        }
+    }
+}

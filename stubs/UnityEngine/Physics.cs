@@ -1,0 +1,222 @@
+// Stand-in for UnityEngine's physics, kept plain: Rigidbody integrates its velocity (gravity, forces,
+// constraints), and colliders (by their bounds) that overlap send OnTrigger*/OnCollision* Enter, Stay
+// and Exit to both sides. There is no collision response: bodies pass through each other.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+
+    [Flags]
+    public enum RigidbodyConstraints
+    {
+        None = 0,
+        FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezePosition = 14,
+        FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64, FreezeRotation = 112,
+        FreezeAll = 126
+    }
+
+    public class Collider : Component
+    {
+        public bool enabled = true;
+        public bool isTrigger;
+        public Vector3 center = Vector3.zero;
+
+        public Rigidbody attachedRigidbody
+        {
+            get
+            {
+                for (Transform t = transform; t != null; t = t.parent) {
+                    Rigidbody rb = t.gameObject.GetComponent<Rigidbody>();
+                    if (rb != null) return rb;
+                }
+                return null;
+            }
+        }
+
+        internal virtual Vector3 LocalExtents { get { return new Vector3(0.5f, 0.5f, 0.5f); } }
+
+        /// <summary>The world box that holds the collider's local bounds.</summary>
+        internal void WorldBounds(out Vector3 min, out Vector3 max)
+        {
+            Vector3 e = LocalExtents;
+            min = new Vector3(float.MaxValue, float.MaxValue, float.MaxValue);
+            max = new Vector3(float.MinValue, float.MinValue, float.MinValue);
+            for (int i = 0; i < 8; i++) {
+                Vector3 corner = center + new Vector3((i & 1) == 0 ? -e.x : e.x, (i & 2) == 0 ? -e.y : e.y, (i & 4) == 0 ? -e.z : e.z);
+                Vector3 w = transform.TransformPoint(corner);
+                min = new Vector3(Math.Min(min.x, w.x), Math.Min(min.y, w.y), Math.Min(min.z, w.z));
+                max = new Vector3(Math.Max(max.x, w.x), Math.Max(max.y, w.y), Math.Max(max.z, w.z));
+            }
+        }
+    }
+
+    public class BoxCollider : Collider
+    {
+        public Vector3 size = Vector3.one;
+        internal override Vector3 LocalExtents { get { return size * 0.5f; } }
+    }
+
+    public class SphereCollider : Collider
+    {
+        public float radius = 0.5f;
+        internal override Vector3 LocalExtents { get { return new Vector3(radius, radius, radius); } }
+    }
+
+    public class CapsuleCollider : Collider
+    {
+        public float radius = 0.5f;
+        public float height = 2f;
+        public int direction = 1;
+
+        internal override Vector3 LocalExtents
+        {
+            get
+            {
+                float half = Math.Max(radius, height * 0.5f);
+                return new Vector3(direction == 0 ? half : radius, direction == 1 ? half : radius, direction == 2 ? half : radius);
+            }
+        }
+    }
+
+    public class Rigidbody : Component
+    {
+        public Vector3 velocity = Vector3.zero;
+        public Vector3 angularVelocity = Vector3.zero;
+        public bool useGravity = true;
+        public bool isKinematic;
+        public float mass = 1f;
+        public float drag;
+        public RigidbodyConstraints constraints;
+
+        public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
+
+        public void AddForce(Vector3 force, ForceMode mode)
+        {
+            switch (mode) {
+                case ForceMode.Force: velocity = velocity + force * (Time.fixedDeltaTime / mass); break;
+                case ForceMode.Acceleration: velocity = velocity + force * Time.fixedDeltaTime; break;
+                case ForceMode.Impulse: velocity = velocity + force / mass; break;
+                default: velocity = velocity + force; break;
+            }
+            Freeze();
+        }
+
+        public void Sleep() { }
+        public void WakeUp() { }
+
+        private bool Has(RigidbodyConstraints c) { return (constraints & c) == c; }
+
+        private void Freeze()
+        {
+            if (Has(RigidbodyConstraints.FreezePositionX)) velocity.x = 0f;
+            if (Has(RigidbodyConstraints.FreezePositionY)) velocity.y = 0f;
+            if (Has(RigidbodyConstraints.FreezePositionZ)) velocity.z = 0f;
+            if (Has(RigidbodyConstraints.FreezeRotationX)) angularVelocity.x = 0f;
+            if (Has(RigidbodyConstraints.FreezeRotationY)) angularVelocity.y = 0f;
+            if (Has(RigidbodyConstraints.FreezeRotationZ)) angularVelocity.z = 0f;
+        }
+
+        internal void Integrate(float dt)
+        {
+            if (isKinematic) return;
+            if (useGravity) velocity = velocity + Physics.gravity * dt;
+            Freeze();
+            transform.position = transform.position + velocity * dt;
+            if (angularVelocity.sqrMagnitude > 0f) {
+                transform.rotation = Quaternion.Euler(angularVelocity * (float)(dt * 180.0 / Math.PI)) * transform.rotation;
+            }
+        }
+    }
+
+    public class Collision
+    {
+        public GameObject gameObject;
+        public Rigidbody rigidbody;
+        public Collider collider;
+        public Transform transform { get { return gameObject.transform; } }
+    }
+
+    public class Joint : Component
+    {
+        public Rigidbody connectedBody;
+    }
+
+    public class HingeJoint : Joint { }
+
+    public static class Physics
+    {
+        public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
+        private static HashSet<Contact> contacts = new HashSet<Contact>();
+
+        private struct Contact : IEquatable<Contact>
+        {
+            public Collider a;
+            public Collider b;
+            public bool trigger;
+            public bool Equals(Contact o) { return ReferenceEquals(a, o.a) && ReferenceEquals(b, o.b); }
+            public override int GetHashCode() { return a.GetHashCode() * 31 + b.GetHashCode(); }
+        }
+
+        internal static void Reset() { contacts.Clear(); }
+
+        internal static void Step(float dt)
+        {
+            List<Collider> colliders = new List<Collider>();
+            foreach (GameObject go in Engine.Objects()) {
+                if (!go.activeInHierarchy) continue;
+                foreach (Component c in go.components) {
+                    Rigidbody rb = c as Rigidbody;
+                    if (rb != null) rb.Integrate(dt);
+                    Collider col = c as Collider;
+                    if (col != null && col.enabled && !col.destroyed) colliders.Add(col);
+                }
+            }
+            int n = colliders.Count;
+            Vector3[] min = new Vector3[n], max = new Vector3[n];
+            Rigidbody[] bodies = new Rigidbody[n];
+            for (int i = 0; i < n; i++) {
+                colliders[i].WorldBounds(out min[i], out max[i]);
+                bodies[i] = colliders[i].attachedRigidbody;
+            }
+            HashSet<Contact> now = new HashSet<Contact>();
+            for (int i = 0; i < n; i++) {
+                for (int j = i + 1; j < n; j++) {
+                    if (bodies[i] == null && bodies[j] == null) continue;
+                    if (ReferenceEquals(bodies[i], bodies[j])) continue;
+                    if (min[i].x > max[j].x || min[j].x > max[i].x || min[i].y > max[j].y || min[j].y > max[i].y
+                        || min[i].z > max[j].z || min[j].z > max[i].z) continue;
+                    now.Add(new Contact { a = colliders[i], b = colliders[j], trigger = colliders[i].isTrigger || colliders[j].isTrigger });
+                }
+            }
+            foreach (Contact c in now) Send(c, contacts.Contains(c) ? "Stay" : "Enter");
+            foreach (Contact c in contacts) {
+                if (now.Contains(c)) continue;
+                if (c.a.destroyed || c.b.destroyed || !c.a.gameObject.activeInHierarchy || !c.b.gameObject.activeInHierarchy) continue;
+                Send(c, "Exit");
+            }
+            contacts = now;
+        }
+
+        private static void Send(Contact c, string phase)
+        {
+            if (c.trigger) {
+                SendTo(c.a, "OnTrigger" + phase, c.b);
+                SendTo(c.b, "OnTrigger" + phase, c.a);
+            }
+            else {
+                SendTo(c.a, "OnCollision" + phase, new Collision { gameObject = c.b.gameObject, rigidbody = c.b.attachedRigidbody, collider = c.b });
+                SendTo(c.b, "OnCollision" + phase, new Collision { gameObject = c.a.gameObject, rigidbody = c.a.attachedRigidbody, collider = c.a });
+            }
+        }
+
+        private static void SendTo(Collider self, string message, object other)
+        {
+            if (self.destroyed || !self.gameObject.activeInHierarchy) return;
+            self.gameObject.SendMessage(message, other);
+            Rigidbody rb = self.attachedRigidbody;
+            if (rb != null && rb.gameObject != self.gameObject && rb.gameObject.activeInHierarchy) rb.gameObject.SendMessage(message, other);
+        }
+    }
+}
