@@ -92,7 +92,7 @@ public static class Program
             if (item != null && (full.EndsWith("/" + path))) found.Add(item);
         }
         if (found.Count > 1) {
-            List<tk2dUIItem> pressable = found.Where(i => i.WhyNotPressable() == null).ToList();
+            List<tk2dUIItem> pressable = found.Where(i => i.WhyNotPressable() == null && !Hidden(i.transform)).ToList();
             if (pressable.Count >= 1) found = pressable;
         }
         if (found.Count == 0) { Console.WriteLine("cannot press " + path + ": not found"); return; }
@@ -102,7 +102,7 @@ public static class Program
         }
         tk2dUIItem button = found[0];
         if (down) {
-            string why = button.WhyNotPressable();
+            string why = Hidden(button.transform) ? "not on screen (scale 0)" : button.WhyNotPressable();
             if (why != null) { Console.WriteLine("cannot press " + PathOf(button.transform) + ": " + why); return; }
             button.Press();
             Engine.Step();
@@ -113,6 +113,13 @@ public static class Program
         }
     }
 
+    /// <summary>An object scaled to nothing is not on the screen (a panel before it pops in).</summary>
+    private static bool Hidden(Transform t)
+    {
+        Vector3 s = t.lossyScale;
+        return s.x == 0f || s.y == 0f;
+    }
+
     private static void Show()
     {
         Console.WriteLine("scene: " + Application.loadedLevelName + (Time.timeScale == 0f ? " (paused)" : ""));
@@ -120,8 +127,9 @@ public static class Program
         foreach (GameObject go in Engine.AllObjects()) {
             if (!go.activeInHierarchy) continue;
             string path = PathOf(go.transform);
-            Transform parent = go.transform.parent;
-            if (parent == null || parent.parent == null) open.Add(path);
+            if (Hidden(go.transform)) continue;
+            int depth = path.Split('/').Length;
+            if (depth >= 2 && depth <= 3 && go.transform.childCount > 0 && go.GetComponent<tk2dUIItem>() == null) open.Add(path);
             tk2dUIItem item = go.GetComponent<tk2dUIItem>();
             if (item != null && item.WhyNotPressable() == null) buttons.Add(path);
             tk2dTextMesh text = go.GetComponent<tk2dTextMesh>();

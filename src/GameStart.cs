@@ -10,6 +10,7 @@ public class GameStart
     public static void Register()
     {
         Engine.RegisterScene(FirstScene, BuildLogo);
+        Engine.RegisterScene(MainScene.Name, MainScene.Build);
     }
 
     /// <summary>

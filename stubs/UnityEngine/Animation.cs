@@ -106,10 +106,12 @@ namespace UnityEngine
 
         public bool Play(string animation) { return Play(animation, PlayMode.StopSameLayer); }
 
+        /// <summary>Starts the clip from its beginning; a clip that is already playing goes on without rewinding.</summary>
         public bool Play(string animation, PlayMode mode)
         {
             AnimationState state = this[animation];
             if (state == null || !gameObject.activeInHierarchy) return false;
+            if (state.enabled) return true;
             foreach (AnimationState s in states) s.enabled = false;
             state.enabled = true;
             state.time = 0f;
