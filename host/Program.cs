@@ -129,7 +129,7 @@ public static class Program
             string path = PathOf(go.transform);
             if (Hidden(go.transform)) continue;
             int depth = path.Split('/').Length;
-            if (depth >= 2 && depth <= 3 && go.transform.childCount > 0 && go.GetComponent<tk2dUIItem>() == null) open.Add(path);
+            if (depth >= 2 && depth <= 4 && go.transform.childCount > 0 && go.GetComponent<tk2dUIItem>() == null) open.Add(path);
             tk2dUIItem item = go.GetComponent<tk2dUIItem>();
             if (item != null && item.WhyNotPressable() == null) buttons.Add(path);
             tk2dTextMesh text = go.GetComponent<tk2dTextMesh>();
