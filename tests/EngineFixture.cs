@@ -20,3 +20,16 @@ public static class EngineFixture
         return data;
     }
 }
+
+public static class MainFixture
+{
+    /// <summary>The main scene built in this process, on an empty save, past its first frame.</summary>
+    public static void Load()
+    {
+        EngineFixture.Fresh();
+        Engine.HostMap["www.hko.gov.hk"] = "127.0.0.1:9";
+        GameStart.Register();
+        Engine.LoadFirstScene(MainScene.Name);
+        Engine.Step();
+    }
+}
