@@ -136,6 +136,7 @@ public static class Program
             if (text != null && text.text != "") texts.Add(path + " = \"" + text.text + "\"");
             tk2dBaseSprite sprite = go.GetComponent<tk2dBaseSprite>();
             if (sprite != null && sprite.spriteName != "") sprites.Add(path + " = " + sprite.spriteName);
+            else if (sprite != null && sprite.spriteId != 0) sprites.Add(path + " = #" + sprite.spriteId);
             AudioSource source = go.GetComponent<AudioSource>();
             if (source != null && source.loop && source.isPlaying && source.clip != null) {
                 music.Add(source.clip.name + " volume " + source.volume.ToString("0.##"));

@@ -18,7 +18,7 @@ public class ChallengeLevels
             GameObject go = new GameObject("Level" + (i + 1));
             ChallengeLVCtrl level = go.AddComponent<ChallengeLVCtrl>();
             level.Start_Position = new Vector3(-4f, -1.5f, 0f);
-            level.Key_Position = new Vector3(2f, -0.6f, 0f);
+            level.Key_Position = new Vector3(2.8f, -0.6f, 0f);
             level.Door_Position = new Vector3(4.3f, -0.6f, 0f);
             level.N = Layout("N", go.transform, 0f);
             level.H = Layout("H", go.transform, 0.3f);
@@ -36,12 +36,12 @@ public class ChallengeLevels
     private static GameObject Layout(string name, Transform parent, float lift)
     {
         GameObject layout = SceneKit.Obj(name, parent);
-        float[] starX = { -2.5f, -1f, 0.5f };
+        float[] starX = { -0.5f, 0.8f, 1.8f };
         for (int i = 0; i < starX.Length; i++) {
             GameObject star = SceneKit.Obj("Star" + i, layout.transform, starX[i], -0.6f + lift);
             star.tag = "star";
             star.AddComponent<Renderer>();
-            SceneKit.Box(star, 0.5f, 2.4f, true);
+            SceneKit.Box(star, 0.5f, 1.2f, true);
             star.AddComponent<Star>().star_explode = SceneKit.Effect("star_explode", star.transform);
         }
         foreach (float x in new float[] { -5.6f, 5.6f }) {
@@ -76,7 +76,9 @@ public class ChallengeLevels
         go.AddComponent<SphereCollider>().isTrigger = true;
         Enemy1 enemy = go.AddComponent<Enemy1>();
         GameObject body = Hazard("Enemy", go.transform, 0f, 0f);
-        body.AddComponent<CapsuleCollider>().isTrigger = true;
+        CapsuleCollider capsule = body.AddComponent<CapsuleCollider>();
+        capsule.isTrigger = true;
+        capsule.height = 0.6f;
         enemy.Enemy = Animator(body, "Enemy1_1", "Enemy1_2");
         enemy.Eye_white = SceneKit.Sprite("Eye_white", go.transform).gameObject;
         enemy.Eye_black = SceneKit.Sprite("Eye_black", go.transform).gameObject;
@@ -90,7 +92,9 @@ public class ChallengeLevels
         prefab.AddComponent<Rigidbody>();
         Enemy2 enemy = prefab.AddComponent<Enemy2>();
         GameObject body = Hazard("Enemy", prefab.transform, 0f, 0f);
-        body.AddComponent<CapsuleCollider>().isTrigger = true;
+        CapsuleCollider capsule = body.AddComponent<CapsuleCollider>();
+        capsule.isTrigger = true;
+        capsule.height = 0.6f;
         enemy.Enemy = Animator(body, "Enemy1_1", "Enemy1_2");
         enemy.Eye_white = SceneKit.Sprite("Eye_white", prefab.transform).gameObject;
         enemy.Eye_black = SceneKit.Sprite("Eye_black", prefab.transform).gameObject;

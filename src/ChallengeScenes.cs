@@ -220,7 +220,9 @@ public class ChallengeScenes
         for (int i = 0; i < hero.Trail.Length; i++) {
             hero.Trail[i] = SceneKit.Effect("Trail" + i, scene.Player.transform);
         }
-        hero.shield = SceneKit.Off(SceneKit.Sprite("shield", scene.Player.transform).gameObject);
+        tk2dSprite shield = SceneKit.Sprite("shield", scene.Player.transform);
+        shield.SetSprite("shield");
+        hero.shield = SceneKit.Off(shield.gameObject);
         hero.PowerM = SceneKit.Obj("PowerM", scene.Player.transform);
         Power power = hero.PowerM.AddComponent<Power>();
         power.power1 = SceneKit.Effect("power1", hero.PowerM.transform);

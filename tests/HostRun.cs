@@ -49,6 +49,36 @@ public static class HostRun
         File.WriteAllText(path, prefs.ToJsonString());
     }
 
+    /// <summary>Sets an encoded save (coins, clovers, props), as DateCtrl stores them.</summary>
+    public static void SetEncoded(string data, string key, int value)
+    {
+        string path = Path.Combine(data, "PlayerPrefs.json");
+        JsonNode prefs = JsonNode.Parse(File.ReadAllText(path));
+        prefs["strings"][key] = Base64.base64encode(value.ToString());
+        File.WriteAllText(path, prefs.ToJsonString());
+    }
+
+    public static string Flights(int n, float every)
+    {
+        string script = "";
+        for (int i = 0; i < n; i++) script += "tap Fly;wait " + every.ToString(System.Globalization.CultureInfo.InvariantCulture) + ";";
+        return script;
+    }
+
+    public const string ToMap = ToHome + "tap Bt_Challenge;wait 3;";
+    public const string ToLevels = ToMap + "tap Stage0;wait 3;";
+    public const string StartLv1 = ToLevels + "tap Lv1;wait 1;tap Bt_Start;wait 3;";
+
+    /// <summary>What the n-th `show` printed (from the end when n is negative).</summary>
+    public static string Shown(string output, int n)
+    {
+        string[] parts = output.Split("> show\n");
+        int i = n >= 0 ? n + 1 : parts.Length + n;
+        if (i < 1 || i >= parts.Length) return "";
+        int end = parts[i].IndexOf("\n> ");
+        return end < 0 ? parts[i] : parts[i].Substring(0, end);
+    }
+
     /// <summary>The text after the last `show` that follows the given command.</summary>
     public static string After(string output, string command)
     {

@@ -38,6 +38,10 @@ namespace UnityEngine
         {
             root.transform.SetParentRaw(null);
             root.template = true;
+            List<GameObject> all = new List<GameObject>();
+            GameObject.Collect(root, all, false);
+            HashSet<GameObject> templates = new HashSet<GameObject>(all);
+            objects.RemoveAll(o => templates.Contains(o));
             return root;
         }
 
@@ -155,11 +159,7 @@ namespace UnityEngine
         internal static GameObject[] Objects()
         {
             objects.RemoveAll(o => o.destroyed);
-            List<GameObject> live = new List<GameObject>(objects.Count);
-            foreach (GameObject go in objects) {
-                if (!go.IsTemplate) live.Add(go);
-            }
-            return live.ToArray();
+            return objects.ToArray();
         }
 
         internal static void BeginBuild() { building++; }
