@@ -132,6 +132,9 @@ namespace UnityEngine
         public static void Reset()
         {
             foreach (GameObject go in objects.ToArray()) {
+                if (go.activeInHierarchy) Deactivate(go);
+            }
+            foreach (GameObject go in objects.ToArray()) {
                 go.destroyed = true;
                 foreach (Component c in go.components) c.destroyed = true;
             }
