@@ -88,7 +88,7 @@ public class MainScene
         Occlusion.ClickTrans = SceneKit.Button("Click", Occlusion.MaskOther, occlusion, "Relive").transform;
 
         GameObject tips = SceneKit.Obj("TipsManager", null);
-        tips.AddComponent<BelviNia.Common.TipsSystem>().images = Sprites("tip_clover", "tip_coin", "tip_star");
+        tips.AddComponent<BelviNia.Common.TipsSystem>().images = Sprites("tip_clover2", "tip_clover4", "tip_clover6", "tip_clover8", "tip_clover10");
         Engine.RegisterResource("Tips/Tip", Engine.MakePrefab(TipPrefab()));
         Engine.RegisterResource("button_click", SceneKit.Clip("button_click"));
 
@@ -171,7 +171,7 @@ public class MainScene
         Tip tip = go.AddComponent<Tip>();
         tip.image = SceneKit.Obj("Image", go.transform).AddComponent<SpriteRenderer>();
         tip.text = SceneKit.Text("Label", go.transform, "");
-        tip.images = Sprites("tip_clover", "tip_coin", "tip_star");
+        tip.images = Sprites("tip_clover2", "tip_clover4", "tip_clover6", "tip_clover8", "tip_clover10");
         return go;
     }
 }
