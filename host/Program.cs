@@ -102,7 +102,7 @@ public static class Program
         }
         tk2dUIItem button = found[0];
         if (down) {
-            string why = Hidden(button.transform) ? "not on screen (scale 0)" : button.WhyNotPressable();
+            string why = Hidden(button.transform) ? "not on screen (scale 0)" : button.WhyNotPressable() ?? BlockedBy(button.transform);
             if (why != null) { Console.WriteLine("cannot press " + PathOf(button.transform) + ": " + why); return; }
             button.Press();
             Engine.Step();
@@ -111,6 +111,20 @@ public static class Program
             button.Release();
             Engine.Step();
         }
+    }
+
+    /// <summary>A touch goes to the nearest collider: one well in front of the button that covers it takes the touch.</summary>
+    private static string BlockedBy(Transform button)
+    {
+        Vector3 p = button.position;
+        foreach (GameObject go in Engine.AllObjects()) {
+            BoxCollider box = go.GetComponent<BoxCollider>();
+            if (box == null || !box.enabled || !go.activeInHierarchy || go.GetComponent<tk2dUIItem>() != null) continue;
+            Vector3 c = go.transform.TransformPoint(box.center);
+            Vector3 half = Vector3.Scale(box.size, go.transform.lossyScale) * 0.5f;
+            if (c.z < p.z - 0.5f && Math.Abs(p.x - c.x) <= Math.Abs(half.x) && Math.Abs(p.y - c.y) <= Math.Abs(half.y)) return "covered by " + PathOf(go.transform);
+        }
+        return null;
     }
 
     /// <summary>An object scaled to nothing is not on the screen (a panel before it pops in).</summary>

@@ -121,6 +121,7 @@ public class ChallengeScenes
             }
         }
         GameObject chest = SceneKit.Obj("Reward", stageLv.transform, 3.8f, 2.2f);
+        chest.layer = SceneKit.UILayer;
         chest.AddComponent<tk2dSprite>();
         SceneKit.Box(chest, 1f, 1f, false);
         SceneKit.Anim(chest, false, "Reward_shake", 1f)["Reward_shake"].wrapMode = WrapMode.Loop;
@@ -254,7 +255,9 @@ public class ChallengeScenes
 
         GameObject iconTips = SceneKit.Off(SceneKit.Obj("IconTips", buttonM.transform));
         iconTips.AddComponent<IconTips>();
-        SceneKit.Box(SceneKit.Text("Tip_fly", iconTips.transform, "Tap to fly").gameObject, 1f, 1f, false);
+        GameObject tipFly = SceneKit.Text("Tip_fly", iconTips.transform, "Tap to fly").gameObject;
+        tipFly.layer = SceneKit.UILayer;
+        SceneKit.Box(tipFly, 1f, 1f, false);
         scene.Buttons.IconTipsTrans = iconTips.transform;
     }
 }

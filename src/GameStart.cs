@@ -9,6 +9,9 @@ public class GameStart
 
     public static void Register()
     {
+        for (int layer = 0; layer < 32; layer++) {
+            Physics.IgnoreLayerCollision(SceneKit.UILayer, layer);
+        }
         Engine.RegisterScene(FirstScene, BuildLogo);
         Engine.RegisterScene(MainScene.Name, MainScene.Build);
     }

@@ -69,6 +69,7 @@ public class MainScene
         Systems = system.AddComponent<SystemModel>();
         Systems.CoverTrans = SceneKit.Off(SceneKit.Obj("Cover", system.transform)).transform;
         SceneKit.Box(Systems.CoverTrans.gameObject, 20f, 20f, false);
+        Systems.CoverTrans.gameObject.layer = SceneKit.UILayer;
         Systems.systemTrans = new Transform[] { SceneKit.Obj("Gift", system.transform).transform, SceneKit.Obj("Sign", system.transform).transform };
         SceneKit.Off(Systems.systemTrans[0].gameObject);
 
@@ -130,7 +131,9 @@ public class MainScene
         GameObject change = SceneKit.Off(SceneKit.Obj("Change", null));
         change.AddComponent<tk2dSprite>().color = new Color(1f, 1f, 1f, 0f);
         NoClick = SceneKit.Off(SceneKit.Obj("NoClick", null));
+        NoClick.transform.position = new Vector3(0f, 0f, -5f);
         SceneKit.Box(NoClick, 20f, 20f, false);
+        NoClick.layer = SceneKit.UILayer;
 
         SceneM = SceneKit.Obj("SceneM", null);
         Scenes = SceneM.AddComponent<SceneCtrl>();

@@ -6,6 +6,9 @@ using UnityEngine;
 /// </summary>
 public static class SceneKit
 {
+    /// <summary>The layer of the UI, which the project's physics settings keep apart from the play objects.</summary>
+    public const int UILayer = 5;
+
     public static GameObject Obj(string name, Transform parent)
     {
         return Obj(name, parent, 0f, 0f);
@@ -36,6 +39,7 @@ public static class SceneKit
     public static tk2dUIItem Button(string name, Transform parent, GameObject target, string click, string down, string up)
     {
         GameObject go = Obj(name, parent);
+        go.layer = UILayer;
         go.AddComponent<tk2dSprite>();
         go.AddComponent<BoxCollider>();
         tk2dUIItem item = go.AddComponent<tk2dUIItem>();

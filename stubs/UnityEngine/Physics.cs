@@ -149,6 +149,23 @@ namespace UnityEngine
     {
         public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
         private static HashSet<Contact> contacts = new HashSet<Contact>();
+        private static HashSet<int> ignoredLayers = new HashSet<int>();
+
+        /// <summary>The project's layer collision matrix: colliders on these two layers never touch.</summary>
+        public static void IgnoreLayerCollision(int layer1, int layer2) { IgnoreLayerCollision(layer1, layer2, true); }
+
+        public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore)
+        {
+            int key = Math.Min(layer1, layer2) * 32 + Math.Max(layer1, layer2);
+            if (ignore) ignoredLayers.Add(key);
+            else ignoredLayers.Remove(key);
+        }
+
+        private static bool Ignored(Collider a, Collider b)
+        {
+            int l1 = a.gameObject.layer, l2 = b.gameObject.layer;
+            return ignoredLayers.Count > 0 && ignoredLayers.Contains(Math.Min(l1, l2) * 32 + Math.Max(l1, l2));
+        }
 
         private struct Contact : IEquatable<Contact>
         {
@@ -184,7 +201,7 @@ namespace UnityEngine
             for (int i = 0; i < n; i++) {
                 for (int j = i + 1; j < n; j++) {
                     if (bodies[i] == null && bodies[j] == null) continue;
-                    if (ReferenceEquals(bodies[i], bodies[j])) continue;
+                    if (ReferenceEquals(bodies[i], bodies[j]) || Ignored(colliders[i], colliders[j])) continue;
                     if (min[i].x > max[j].x || min[j].x > max[i].x || min[i].y > max[j].y || min[j].y > max[i].y
                         || min[i].z > max[j].z || min[j].z > max[i].z) continue;
                     now.Add(new Contact { a = colliders[i], b = colliders[j], trigger = colliders[i].isTrigger || colliders[j].isTrigger });
