@@ -64,7 +64,7 @@ public class ChallengeRunTests
         HostRun.SetEncoded(data, "Clover", 7);
         string die = HostRun.Flights(2, 0.8f) + "wait 2;show;";
         string output = HostRun.Run(data, HostRun.StartLv1 + die + "tap Bt_relive;wait 1.5;" + die + "tap Bt_relive;wait 1.5;"
-            + die + "tap Bt_relive;wait 0.5;show;tap Prop/Bt_close;wait 6;show");
+            + die + "tap Bt_relive;wait 1;show;tap Prop/Bt_close;wait 6;show");
         Assert.Contains("Bt_relive/price = \"1\"", HostRun.Shown(output, 0));
         Assert.Contains("Bt_relive/price = \"5\"", HostRun.Shown(output, 1));
         Assert.Contains("Bt_relive/price = \"10\"", HostRun.Shown(output, 2));
