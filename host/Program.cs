@@ -137,7 +137,7 @@ public static class Program
     private static void Show()
     {
         Console.WriteLine("scene: " + Application.loadedLevelName + (Time.timeScale == 0f ? " (paused)" : ""));
-        List<string> open = new List<string>(), buttons = new List<string>(), texts = new List<string>(), sprites = new List<string>(), music = new List<string>();
+        List<string> open = new List<string>(), buttons = new List<string>(), texts = new List<string>(), sprites = new List<string>(), music = new List<string>(), effects = new List<string>();
         foreach (GameObject go in Engine.AllObjects()) {
             if (!go.activeInHierarchy) continue;
             string path = PathOf(go.transform);
@@ -151,6 +151,8 @@ public static class Program
             tk2dBaseSprite sprite = go.GetComponent<tk2dBaseSprite>();
             if (sprite != null && sprite.spriteName != "") sprites.Add(path + " = " + sprite.spriteName);
             else if (sprite != null && sprite.spriteId != 0) sprites.Add(path + " = #" + sprite.spriteId);
+            ParticleSystem effect = go.GetComponent<ParticleSystem>();
+            if (effect != null && effect.isPlaying) effects.Add(path);
             AudioSource source = go.GetComponent<AudioSource>();
             if (source != null && source.loop && source.isPlaying && source.clip != null) {
                 music.Add(source.clip.name + " volume " + source.volume.ToString("0.##"));
@@ -160,6 +162,7 @@ public static class Program
         Console.WriteLine("buttons: " + string.Join(", ", buttons));
         foreach (string t in texts) Console.WriteLine("text " + t);
         foreach (string s in sprites) Console.WriteLine("sprite " + s);
+        Console.WriteLine("effects: " + string.Join(", ", effects));
         Console.WriteLine("music: " + (music.Count == 0 ? "none" : string.Join(", ", music)));
     }
 }
