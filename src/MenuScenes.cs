@@ -36,7 +36,11 @@ public class MenuScenes
             SceneKit.Button(homeButtons[i], home.transform, home, homeButtons[i + 1]);
         }
         SceneKit.Button("Bt_Shop", home.transform, buttonM, "Shop_Open", "Bt_Down", null);
-        SceneKit.Button("Bt_Share", home.transform, buttonM, "ShowUmengShare", "Bt_Down", null);
+        TransformChange share = SceneKit.Button("Bt_Share", home.transform, buttonM, "ShowUmengShare", "Bt_Down", null).gameObject.AddComponent<TransformChange>();
+        share.defaultPos = new Vector3(3f, -2.5f, 0f);
+        share.pay2Positions = new Pay2Position[] { new Pay2Position { pay = PayID.Other, pos = new Vector3(2f, -2.5f, 0f) } };
+        GameObjectChange moreGame = home.transform.Find("Bt_MoreGame").gameObject.AddComponent<GameObjectChange>();
+        moreGame.pay2Actives = new Pay2Active[] { new Pay2Active { pay = PayID.Other, active = true }, new Pay2Active { pay = PayID.MM, active = true } };
         SceneKit.Text("Coin", home.transform, "").gameObject.AddComponent<ShowNum>().s = ShowNum.Show.Coin;
         SceneKit.Text("Clover", home.transform, "").gameObject.AddComponent<ShowNum>().s = ShowNum.Show.Clover;
 

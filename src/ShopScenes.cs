@@ -12,10 +12,12 @@ public class ShopScenes
 
         GameObject gift = scene.Systems.systemTrans[0].gameObject;
         GiftModel giftModel = gift.AddComponent<GiftModel>();
-        giftModel.GiftNTrans = GiftView("GiftN", gift.transform, "1", "2", "2", "0").transform;
-        giftModel.GiftSTrans = GiftView("GiftS", gift.transform, "6", "6", "6", "0").transform;
-        giftModel.GiftLTrans = GiftView("GiftL", gift.transform, "8", "8", "8", "100").transform;
-        SceneKit.Button("Bt_OK", gift.transform, gift, "HandleBtnOK");
+        giftModel.GiftNTrans = GiftView("GiftN", gift.transform, "1", "2", "2", "0", PayID.E, "0").transform;
+        giftModel.GiftSTrans = GiftView("GiftS", gift.transform, "6", "6", "6", "0", PayID.AppStore, "7").transform;
+        giftModel.GiftLTrans = GiftView("GiftL", gift.transform, "10", "10", "10", "100", PayID.Other, "8").transform;
+        SpriteChange price = SceneKit.Button("Bt_OK", gift.transform, gift, "HandleBtnOK").gameObject.AddComponent<SpriteChange>();
+        price.defaultStr = "gift_buy";
+        price.pay2Items = new Pay2Sprite[] { new Pay2Sprite { pay = PayID.Other, spriteStr = "gift_buy_other" } };
         SceneKit.Button("Bt_NO", gift.transform, gift, "HandleBtnNO");
 
         GameObject sign = scene.Systems.systemTrans[1].gameObject;
@@ -32,7 +34,9 @@ public class ShopScenes
         for (int i = 0; i < SignModel.SignCount; i++) {
             SignItemModel day = SceneKit.Obj("Day" + (i + 1), sign.transform).AddComponent<SignItemModel>();
             day.BG = day.gameObject.AddComponent<tk2dSprite>();
-            day.ItemDec1 = SceneKit.Off(SceneKit.Sprite("Signed", day.transform).gameObject).transform;
+            tk2dSprite signed = SceneKit.Sprite("Signed", day.transform);
+            signed.SetSprite("sign_done");
+            day.ItemDec1 = SceneKit.Off(signed.gameObject).transform;
             day.CoinText = SceneKit.Text("Coin", day.transform, "");
             day.CoinNum = (i + 1) * 100;
             signComponent.SignItems[i] = day;
@@ -102,7 +106,12 @@ public class ShopScenes
         for (int i = 0; i < 4; i++) {
             tk2dUIItem bt = SceneKit.Button(i + "Buy" + clovers[i], prop.shop.transform, propRoot, "ShopBuy");
             bt.gameObject.AddComponent<NeedMoney>().pay2Moneys = new Pay2Money[] { new Pay2Money { pay = PayID.Other, money = prices[i] } };
-            if (i == 3) prop.CloverBuy3 = bt.gameObject;
+            if (i == 3) {
+                prop.CloverBuy3 = bt.gameObject;
+                StringChange name = bt.gameObject.AddComponent<StringChange>();
+                name.defaultStr = bt.name;
+                name.pay2Strs = new Pay2Str[] { new Pay2Str { pay = PayID.MM, nameStr = "3Buy100" } };
+            }
         }
         prop.coin = SceneKit.Obj("coin", propRoot.transform);
         foreach (int coins in new int[] { 1000, 5300, 10600, 22000 }) {
@@ -113,14 +122,19 @@ public class ShopScenes
     }
 
     /// <summary>
-    /// One gift's view: the counts of shield, slower, smaller and clover that it holds.
+    /// One gift's view: the counts of shield, slower, smaller and clover that it holds; the prop counts
+    /// differ on one channel.
     /// </summary>
-    private static GameObject GiftView(string name, Transform parent, string shield, string slower, string smaller, string clover)
+    private static GameObject GiftView(string name, Transform parent, string shield, string slower, string smaller, string clover, PayID pay, string props)
     {
         GameObject view = SceneKit.Off(SceneKit.Obj(name, parent));
-        SceneKit.Text("Shield", view.transform, shield);
-        SceneKit.Text("Slower", view.transform, slower);
-        SceneKit.Text("Smaller", view.transform, smaller);
+        string[] items = { "Shield", "Slower", "Smaller" };
+        string[] counts = { shield, slower, smaller };
+        for (int i = 0; i < items.Length; i++) {
+            NumChange num = SceneKit.Text(items[i], view.transform, "").gameObject.AddComponent<NumChange>();
+            num.defaultStr = counts[i];
+            num.pay2Nums = new Pay2Num[] { new Pay2Num { pay = pay, numStr = props } };
+        }
         SceneKit.Text("Clover", view.transform, clover);
         return view;
     }
