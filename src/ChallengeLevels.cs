@@ -70,34 +70,35 @@ public class ChallengeLevels
         return animator;
     }
 
-    private static void Enemy1(Transform parent, float x)
+    /// <summary>
+    /// An eyed enemy: a wide trigger that notices the hero, its hazard body and its two eyes.
+    /// </summary>
+    private static tk2dSpriteAnimator EyedBody(GameObject go, out GameObject white, out GameObject black)
     {
-        GameObject go = SceneKit.Obj("Enemy1", parent, x, 2.2f);
         go.AddComponent<SphereCollider>().isTrigger = true;
-        Enemy1 enemy = go.AddComponent<Enemy1>();
         GameObject body = Hazard("Enemy", go.transform, 0f, 0f);
         CapsuleCollider capsule = body.AddComponent<CapsuleCollider>();
         capsule.isTrigger = true;
         capsule.height = 0.6f;
-        enemy.Enemy = Animator(body, "Enemy1_1", "Enemy1_2");
-        enemy.Eye_white = SceneKit.Sprite("Eye_white", go.transform).gameObject;
-        enemy.Eye_black = SceneKit.Sprite("Eye_black", go.transform).gameObject;
+        white = SceneKit.Sprite("Eye_white", go.transform).gameObject;
+        black = SceneKit.Sprite("Eye_black", go.transform).gameObject;
+        return Animator(body, "Enemy1_1", "Enemy1_2");
+    }
+
+    private static void Enemy1(Transform parent, float x)
+    {
+        GameObject go = SceneKit.Obj("Enemy1", parent, x, 2.2f);
+        Enemy1 enemy = go.AddComponent<Enemy1>();
+        enemy.Enemy = EyedBody(go, out enemy.Eye_white, out enemy.Eye_black);
         enemy.M_Enemy1 = SceneKit.Clip("M_Enemy1");
     }
 
     private static void Enemy2(Transform parent, float x)
     {
         GameObject prefab = new GameObject("Enemy2");
-        prefab.AddComponent<SphereCollider>().isTrigger = true;
         prefab.AddComponent<Rigidbody>();
         Enemy2 enemy = prefab.AddComponent<Enemy2>();
-        GameObject body = Hazard("Enemy", prefab.transform, 0f, 0f);
-        CapsuleCollider capsule = body.AddComponent<CapsuleCollider>();
-        capsule.isTrigger = true;
-        capsule.height = 0.6f;
-        enemy.Enemy = Animator(body, "Enemy1_1", "Enemy1_2");
-        enemy.Eye_white = SceneKit.Sprite("Eye_white", prefab.transform).gameObject;
-        enemy.Eye_black = SceneKit.Sprite("Eye_black", prefab.transform).gameObject;
+        enemy.Enemy = EyedBody(prefab, out enemy.Eye_white, out enemy.Eye_black);
         enemy.M_Enemy2 = SceneKit.Clip("M_Enemy2");
         GameObject go = SceneKit.Obj("Enemy2_Appear", parent, 5.2f, 2.6f);
         SceneKit.Anim(go, false, "Enemy2_appear", 0.2f);

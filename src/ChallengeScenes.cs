@@ -30,13 +30,7 @@ public class ChallengeScenes
         challenge.Key.tag = "key";
         challenge.Key.AddComponent<ChallengeKey>();
         SceneKit.Box(challenge.Key, 0.6f, 2.4f, true);
-        challenge.Door = SceneKit.Obj("Door", root.transform);
-        ChallengeDoor door = challenge.Door.AddComponent<ChallengeDoor>();
-        door.Door = SceneKit.Obj("Door", challenge.Door.transform);
-        door.Door.tag = "target";
-        door.Door.AddComponent<Renderer>();
-        SceneKit.Box(door.Door, 0.8f, 2.4f, true);
-        door.open = SceneKit.Effect("open", challenge.Door.transform);
+        challenge.Door = Door(root.transform, 0f, 0f, 2.4f);
         challenge.Land = SceneKit.Obj("Land", root.transform, 0f, -3.4f);
         challenge.Land.tag = "touch_die";
         SceneKit.Box(challenge.Land, 24f, 0.6f, true);
@@ -131,6 +125,21 @@ public class ChallengeScenes
         chest.AddComponent<RewardCtrl>().StarNum = SceneKit.Text("StarNum", chest.transform, "");
         SceneKit.Button("Bt_Thistle", stageLv.transform, buttonM, "ThistleOnClick", "Bt_Down", null);
         SceneKit.Button("Bt_Spider", stageLv.transform, buttonM, "SpiderOnClick", "Bt_Down", null);
+    }
+
+    /// <summary>
+    /// The door (ChallengeDoor) with its inner door, tagged target, and its opening effect.
+    /// </summary>
+    public static GameObject Door(Transform parent, float x, float y, float height)
+    {
+        GameObject go = SceneKit.Obj("Door", parent, x, y);
+        ChallengeDoor door = go.AddComponent<ChallengeDoor>();
+        door.Door = SceneKit.Obj("Door", go.transform);
+        door.Door.tag = "target";
+        door.Door.AddComponent<Renderer>();
+        SceneKit.Box(door.Door, 0.8f, height, true);
+        door.open = SceneKit.Effect("open", go.transform);
+        return go;
     }
 
     private static void BuildPanels(MainScene scene)

@@ -59,12 +59,6 @@ public class TeachScene
         second.key.tag = "key";
         second.key.AddComponent<ChallengeKey>();
         SceneKit.Box(second.key, 0.6f, 20f, true);
-        second.door = SceneKit.Off(SceneKit.Obj("Door", root.transform, 1.1f, 1.86f));
-        ChallengeDoor door = second.door.AddComponent<ChallengeDoor>();
-        door.Door = SceneKit.Obj("Door", second.door.transform);
-        door.Door.tag = "target";
-        door.Door.AddComponent<Renderer>();
-        SceneKit.Box(door.Door, 0.8f, 20f, true);
-        door.open = SceneKit.Effect("open", second.door.transform);
+        second.door = SceneKit.Off(ChallengeScenes.Door(root.transform, 1.1f, 1.86f, 20f));
     }
 }
