@@ -55,6 +55,9 @@ public class ChallengeScenes
             stars.Lock = stageLock;
             if (i == 1) {
                 SceneKit.Button("Bt_Buy", stageLock.transform, buttonM, "BuyStage");
+                Unlock cover = SceneKit.Sprite("Unlock", stage.transform).gameObject.AddComponent<Unlock>();
+                cover.s = Unlock.Style.Star;
+                cover.UnlockTarget = 69;
             }
         }
         choose.Stagenum[1].GetComponent<Collider>().enabled = false;
@@ -190,7 +193,7 @@ public class ChallengeScenes
         SceneKit.Text("Lv", end.Challenge.transform, "");
         SceneKit.Button("Bt_Restart", end.Challenge.transform, buttonM, "RestartOnClick", "Bt_Down", null);
         SceneKit.Button("Bt_Back", end.Challenge.transform, buttonM, "Success_Back", "Bt_Down", null);
-        SceneKit.Button("Bt_Prop", end.Challenge.transform, buttonM, "Prop_Open", "Bt_Down", null);
+        SceneKit.Button("Bt_Prop", end.Challenge.transform, buttonM, "Prop_Open", "Bt_Down", null).gameObject.AddComponent<ShopBt>();
 
         GameObject promptRoot = scene.Root(SceneCtrl.SceneName.Prompt);
         PromptCtrl prompt = promptRoot.AddComponent<PromptCtrl>();

@@ -57,6 +57,7 @@ public class MainScene
         effect.cam = camera;
 
         LORVOTEC lorvotec = SceneKit.Obj("LORVOTEC", null).AddComponent<LORVOTEC>();
+        lorvotec.gameObject.AddComponent<Test>();
         lorvotec.mPay = PayID.Other;
         AppPay[] pays = new AppPay[15];
         for (int i = 0; i < pays.Length; i++) {
@@ -122,6 +123,7 @@ public class MainScene
 
         ButtonM = SceneKit.Obj("ButtonM", null);
         Buttons = ButtonM.AddComponent<ButtonCtrl>();
+        ButtonM.AddComponent<FollowCamera>().Tk2dCamera = cam;
         Buttons.Player = Player;
         Buttons.BtOnclick = SceneKit.Clip("BtOnclick");
         Buttons.M_Skill_stay = SceneKit.Clip("M_Skill_stay");
