@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine's physics, kept plain: Rigidbody integrates its velocity (gravity, forces,
-// constraints), and colliders (by their bounds) that overlap send OnTrigger*/OnCollision* Enter, Stay
-// and Exit to both sides. There is no collision response: bodies pass through each other.
+// constraints), and colliders (by their bounds) that overlap, one of them moved by a Rigidbody as in
+// Unity, send OnTrigger*/OnCollision* Enter, Stay and Exit to both sides. IgnoreLayerCollision is the
+// project's layer matrix. There is no collision response: bodies pass through each other.
 using System;
 using System.Collections.Generic;
 
