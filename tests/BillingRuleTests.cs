@@ -85,4 +85,15 @@ public class BillingRuleTests
         SignModel streak = SignAfterDays(SignStyle.Short, 1, 0);
         Assert.Equal(1, streak.signDaysCount);
     }
+
+    [Fact]
+    public void ChannelVariantsPlaceAndPriceForOther()
+    {
+        MainFixture.Load();
+        SceneCtrl.Instance.OpenScene(SceneCtrl.SceneName.Home);
+        SceneCtrl.Instance.OpenScene(SceneCtrl.SceneName.Shop);
+        Engine.Step();
+        Assert.Equal(new Vector3(2f, -2.5f, 0f), GameObject.Find("SceneM/Home/Bt_Share").transform.localPosition);
+        Assert.Equal(4, GameObject.Find("SceneM/Shop/shop/skill/stay").GetComponent<NeedMoney>().mMoney);
+    }
 }

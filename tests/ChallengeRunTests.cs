@@ -20,6 +20,7 @@ public class ChallengeRunTests
         Assert.Contains("StageLv0/ArrowL", HostRun.Shown(output, 3));
         Assert.Contains("ChooseLv/StageM", HostRun.Shown(output, 4));
         Assert.Contains("SceneM/Home,", HostRun.Shown(output, 5));
+        Assert.Contains("SystemModel/Gift/GiftN", HostRun.Shown(output, 5));
     }
 
     [Fact]
