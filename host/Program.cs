@@ -138,6 +138,7 @@ public static class Program
     {
         Console.WriteLine("scene: " + Application.loadedLevelName + (Time.timeScale == 0f ? " (paused)" : ""));
         List<string> open = new List<string>(), buttons = new List<string>(), texts = new List<string>(), sprites = new List<string>(), music = new List<string>(), effects = new List<string>();
+        List<string> spawned = new List<string>(), animations = new List<string>();
         foreach (GameObject go in Engine.AllObjects()) {
             if (!go.activeInHierarchy) continue;
             string path = PathOf(go.transform);
@@ -151,6 +152,13 @@ public static class Program
             tk2dBaseSprite sprite = go.GetComponent<tk2dBaseSprite>();
             if (sprite != null && sprite.spriteName != "") sprites.Add(path + " = " + sprite.spriteName);
             else if (sprite != null && sprite.spriteId != 0) sprites.Add(path + " = #" + sprite.spriteId);
+            if (go.transform.parent == null && go.name.EndsWith("(Clone)")) spawned.Add(go.name);
+            Animation animation = go.GetComponent<Animation>();
+            if (animation != null) {
+                foreach (AnimationState state in animation) {
+                    if (state.enabled) animations.Add(path + " (" + state.name + ")");
+                }
+            }
             ParticleSystem effect = go.GetComponent<ParticleSystem>();
             if (effect != null && effect.isPlaying) effects.Add(path);
             AudioSource source = go.GetComponent<AudioSource>();
@@ -162,6 +170,8 @@ public static class Program
         Console.WriteLine("buttons: " + string.Join(", ", buttons));
         foreach (string t in texts) Console.WriteLine("text " + t);
         foreach (string s in sprites) Console.WriteLine("sprite " + s);
+        Console.WriteLine("spawned: " + string.Join(", ", spawned));
+        Console.WriteLine("animations: " + string.Join(", ", animations));
         Console.WriteLine("effects: " + string.Join(", ", effects));
         Console.WriteLine("music: " + (music.Count == 0 ? "none" : string.Join(", ", music)));
     }

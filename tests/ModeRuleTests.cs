@@ -17,6 +17,8 @@ public class ModeRuleTests
     public void ThistleStagesFollowTheTimeSurvived()
     {
         OpenThistle();
+        Engine.Step();
+        Assert.Equal(3, GameObject.Find("SceneM/Main_Thistle/Right/Thistle_right").GetComponentsInChildren<BoxCollider>().Length - 1);
         int[] seconds = { 10, 40, 80, 140 };
         int[] levels = { 1, 2, 3, 1 };
         int[] thorns = { 3, 4, 5, 6 };

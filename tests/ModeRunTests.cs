@@ -9,6 +9,7 @@ public class ModeRunTests
         string output = HostRun.Run(data, HostRun.ToLevels + "tap StageLv0/Bt_Thistle;wait 3;show;tap Fly;wait 0.8;tap Fly;wait 0.7;show");
         Assert.Contains("Main_Thistle/Score = \"0\"", HostRun.Shown(output, 0));
         Assert.Contains("Main_Thistle/Right/Thistle_right", HostRun.Shown(output, 0));
+        Assert.Contains("Thistle4(Clone)", HostRun.Shown(output, 0));
         string end = HostRun.Shown(output, 1);
         Assert.Contains("Main_Thistle/Score = \"1\"", end);
         Assert.Contains("End/Thistle/Score = \"0\"", end);
@@ -18,12 +19,14 @@ public class ModeRunTests
     [Fact]
     public void SpiderIntroBlocksInputThenHitsScoreUntilTheRunEnds()
     {
-        string flights = "tap Fly;wait 1.0;" + HostRun.Flights(12, 0.8f);
+        string flights = "tap Fly;wait 1.0;" + HostRun.Flights(5, 0.8f) + "show;" + HostRun.Flights(7, 0.8f);
         string output = HostRun.Run(HostRun.Played(), HostRun.ToLevels + "tap StageLv0/Bt_Spider;wait 3;tap Fly;show;wait 8;" + flights + "wait 3;show");
         Assert.Contains("Fly: covered by NoClick", output);
-        Assert.Contains("Boss_Stage2(Clone)/Skill_stab", HostRun.Shown(output, 0));
-        Assert.Contains("Score :10", output);
-        string end = HostRun.Shown(output, 1);
+        Assert.Contains("Boss_Stage2(Clone) (Boss_appear)", HostRun.Shown(output, 0));
+        Assert.Contains("Boss_Stage2(Clone) (Boss_normal)", HostRun.Shown(output, 1));
+        Assert.Contains("Enemy7M(Clone)", HostRun.Shown(output, 1));
+        Assert.Contains("Score :30", output);
+        string end = HostRun.Shown(output, 2);
         Assert.Contains("End/Thistle/Score = \"30\"", end);
         Assert.Contains("End/Thistle/Record = \"30\"", end);
         Assert.Contains("SceneM/BossReward", end);

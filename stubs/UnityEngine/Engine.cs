@@ -21,6 +21,7 @@ namespace UnityEngine
         internal static Dictionary<string, Object> resources = new Dictionary<string, Object>();
         private static Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
         private static int building;
+        private static List<GameObject> built = new List<GameObject>();
         private static string pendingLevel;
         private static double fixedAccumulator;
 
@@ -144,6 +145,7 @@ namespace UnityEngine
             doomed.Clear();
             pendingLevel = null;
             building = 0;
+            built.Clear();
             QuitRequested = false;
             Time.Reset();
             Input.EndFrame();
@@ -157,7 +159,11 @@ namespace UnityEngine
 
         // ---- what the other stand-in classes use ----
 
-        internal static void Register(GameObject go) { objects.Add(go); }
+        internal static void Register(GameObject go)
+        {
+            objects.Add(go);
+            if (building > 0) built.Add(go);
+        }
 
         internal static GameObject[] Objects()
         {
@@ -171,14 +177,21 @@ namespace UnityEngine
         {
             building--;
             if (building > 0) return;
-            foreach (GameObject go in Objects()) ActivateObject(go);
+            GameObject[] made = built.ToArray();
+            built.Clear();
+            foreach (GameObject go in made) {
+                if (!go.destroyed && !go.IsTemplate) ActivateObject(go);
+            }
         }
 
         internal static void Activate(GameObject root)
         {
-            if (building > 0) return;
             List<GameObject> all = new List<GameObject>();
             GameObject.Collect(root, all, true);
+            if (building > 0) {
+                built.AddRange(all);
+                return;
+            }
             foreach (GameObject go in all) ActivateObject(go);
         }
 
@@ -210,8 +223,9 @@ namespace UnityEngine
 
         internal static void ComponentAdded(Component c)
         {
-            if (building > 0 || c.go.IsTemplate || !c.go.activeInHierarchy) return;
-            ActivateComponent(c);
+            if (c.go.IsTemplate || !c.go.activeInHierarchy) return;
+            if (building > 0) built.Add(c.go);
+            else ActivateComponent(c);
         }
 
         internal static void Deactivate(GameObject go)
