@@ -8,15 +8,11 @@ namespace UnityEngine
 {
     public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
 
-    public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
-
     public class AnimationEvent
     {
         public float time;
         public string functionName;
         public string stringParameter;
-        public float floatParameter;
-        public int intParameter;
     }
 
     public class AnimationClip : Object
@@ -78,14 +74,10 @@ namespace UnityEngine
 
         public void AddClip(AnimationClip clip, string newName)
         {
-            RemoveClip(newName);
+            states.RemoveAll(s => s.name == newName);
             states.Add(new AnimationState { clip = clip, name = newName, wrapMode = clip.wrapMode });
             if (this.clip == null) this.clip = clip;
         }
-
-        public void RemoveClip(string clipName) { states.RemoveAll(s => s.name == clipName); }
-
-        public int GetClipCount() { return states.Count; }
 
         public AnimationState this[string name]
         {
@@ -104,10 +96,8 @@ namespace UnityEngine
 
         public bool Play() { return clip != null && Play(clip.name); }
 
-        public bool Play(string animation) { return Play(animation, PlayMode.StopSameLayer); }
-
         /// <summary>Starts the clip from its beginning; a clip that is already playing goes on without rewinding.</summary>
-        public bool Play(string animation, PlayMode mode)
+        public bool Play(string animation)
         {
             AnimationState state = this[animation];
             if (state == null || !gameObject.activeInHierarchy) return false;
@@ -118,8 +108,6 @@ namespace UnityEngine
             state.sampled = 0f;
             return true;
         }
-
-        public bool CrossFade(string animation) { return Play(animation); }
 
         public void Stop()
         {

@@ -38,15 +38,12 @@ namespace UnityEngine
             Engine.BroadcastToAll("OnApplicationQuit");
             Engine.QuitRequested = true;
         }
-
-        public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
     }
 
     public static class Screen
     {
         public static int width { get { return 960; } }
         public static int height { get { return 640; } }
-        public static int sleepTimeout;
     }
 
     public static class Resources
@@ -61,7 +58,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Console.WriteLine(message); }
-        public static void LogWarning(object message) { Console.WriteLine(message); }
         public static void LogError(object message) { Console.WriteLine("Error: " + message); }
     }
 
@@ -70,7 +66,6 @@ namespace UnityEngine
         private static System.Random random = new System.Random(0);
 
         public static void InitState(int seed) { random = new System.Random(seed); }
-        public static float value { get { return (float)random.NextDouble(); } }
         public static float Range(float min, float max) { return min + (float)random.NextDouble() * (max - min); }
         public static int Range(int min, int max) { return max <= min ? min : random.Next(min, max); }
     }

@@ -21,9 +21,7 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1f;
-        public float pitch = 1f;
         public bool loop;
-        public bool mute;
         public bool playOnAwake = true;
         private bool playing;
         private float startedAt;
@@ -45,9 +43,7 @@ namespace UnityEngine
         }
 
         public void Stop() { playing = false; }
-        public void Pause() { playing = false; }
         public void PlayOneShot(AudioClip clip) { }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { }
 
         internal override void Activated() { if (playOnAwake && clip != null) Play(); }
         internal override void Deactivated() { playing = false; }

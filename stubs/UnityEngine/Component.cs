@@ -17,13 +17,10 @@ namespace UnityEngine
         public override string name { get { return go == null ? base.name : go.name; } set { go.name = value; } }
 
         public T GetComponent<T>() where T : class { return go.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return go.GetComponent(type); }
         public T GetComponentInChildren<T>() where T : class { return go.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>() where T : class { return go.GetComponentsInChildren<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) where T : class { return go.GetComponentsInChildren<T>(includeInactive); }
         public bool CompareTag(string tag) { return go.tag == tag; }
-        public void SendMessage(string methodName) { go.SendMessage(methodName); }
-        public void SendMessage(string methodName, object value) { go.SendMessage(methodName, value); }
 
         public Collider collider { get { return go.collider; } }
         public Renderer renderer { get { return go.renderer; } }
@@ -31,7 +28,6 @@ namespace UnityEngine
         public Animation animation { get { return go.animation; } }
         public AudioSource audio { get { return go.audio; } }
         public Camera camera { get { return go.camera; } }
-        public ParticleSystem particleSystem { get { return go.particleSystem; } }
 
         /// <summary>A shallow copy for Instantiate; engine parts copy their own state.</summary>
         internal virtual Component CloneFor(GameObject owner)
@@ -62,8 +58,6 @@ namespace UnityEngine
                 Engine.EnabledChanged(this);
             }
         }
-
-        public bool isActiveAndEnabled { get { return enabledValue && go != null && go.activeInHierarchy; } }
     }
 
     public class MonoBehaviour : Behaviour
@@ -97,12 +91,8 @@ namespace UnityEngine
         }
 
         public void StopCoroutine(string methodName) { Engine.StopCoroutines(this, methodName); }
-        public void StopAllCoroutines() { Engine.StopCoroutines(this, null); }
 
-        public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1f); }
-        public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
-        public void CancelInvoke() { Engine.CancelInvoke(this, null); }
+        public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time); }
         public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }
-        public bool IsInvoking(string methodName) { return Engine.IsInvoking(this, methodName); }
     }
 }

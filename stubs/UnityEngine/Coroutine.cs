@@ -14,8 +14,6 @@ namespace UnityEngine
 
     public class WaitForEndOfFrame : YieldInstruction { }
 
-    public class WaitForFixedUpdate : YieldInstruction { }
-
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour owner;

@@ -19,7 +19,7 @@ namespace UnityEngine
         private static List<KeyValuePair<Object, double>> doomed = new List<KeyValuePair<Object, double>>();
         private static Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         internal static Dictionary<string, Object> resources = new Dictionary<string, Object>();
-        private static Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+        private static Dictionary<(Type, string, Type), MethodInfo> methods = new Dictionary<(Type, string, Type), MethodInfo>();
         private static int building;
         private static List<GameObject> built = new List<GameObject>();
         private static string pendingLevel;
@@ -304,7 +304,7 @@ namespace UnityEngine
 
         private static MethodInfo Find(Type type, string name, object arg)
         {
-            string key = type.FullName + ":" + name + ":" + (arg == null ? "" : arg.GetType().FullName);
+            (Type, string, Type) key = (type, name, arg == null ? null : arg.GetType());
             MethodInfo found;
             if (methods.TryGetValue(key, out found)) return found;
             MethodInfo none = null, one = null;
@@ -381,9 +381,9 @@ namespace UnityEngine
             }
         }
 
-        internal static void AddInvoke(MonoBehaviour owner, string name, float time, float repeat)
+        internal static void AddInvoke(MonoBehaviour owner, string name, float time)
         {
-            invokes.Add(new PendingInvoke { owner = owner, name = name, at = Time.scaled + time, repeat = repeat });
+            invokes.Add(new PendingInvoke { owner = owner, name = name, at = Time.scaled + time });
         }
 
         internal static void CancelInvoke(MonoBehaviour owner, string name)
@@ -391,18 +391,12 @@ namespace UnityEngine
             invokes.RemoveAll(i => ReferenceEquals(i.owner, owner) && (name == null || i.name == name));
         }
 
-        internal static bool IsInvoking(MonoBehaviour owner, string name)
-        {
-            return invokes.Exists(i => ReferenceEquals(i.owner, owner) && i.name == name);
-        }
-
         private static void RunInvokes()
         {
             foreach (PendingInvoke i in invokes.ToArray()) {
                 if (i.owner == null) { invokes.Remove(i); continue; }
                 if (i.at > Time.scaled + 1e-6 || !invokes.Contains(i)) continue;
-                if (i.repeat > 0f) i.at += i.repeat;
-                else invokes.Remove(i);
+                invokes.Remove(i);
                 Call(i.owner, i.name, null, true);
             }
         }
@@ -473,7 +467,6 @@ namespace UnityEngine
             public MonoBehaviour owner;
             public string name;
             public double at;
-            public float repeat;
         }
     }
 }

@@ -5,8 +5,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-
     public sealed class GameObject : Object
     {
         internal List<Component> components = new List<Component>();
@@ -33,7 +31,6 @@ namespace UnityEngine
 
         public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return activeSelfValue; } }
-        public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 
         public bool activeInHierarchy
         {
@@ -107,14 +104,6 @@ namespace UnityEngine
             return null;
         }
 
-        public Component GetComponent(Type type)
-        {
-            foreach (Component c in components) {
-                if (type.IsInstanceOfType(c) && !c.destroyed) return c;
-            }
-            return null;
-        }
-
         public T GetComponentInChildren<T>() where T : class
         {
             List<GameObject> all = new List<GameObject>();
@@ -149,12 +138,10 @@ namespace UnityEngine
         public Animation animation { get { return GetComponent<Animation>(); } }
         public AudioSource audio { get { return GetComponent<AudioSource>(); } }
         public Camera camera { get { return GetComponent<Camera>(); } }
-        public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
 
-        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
+        public void SendMessage(string methodName) { SendMessage(methodName, null); }
 
-        public void SendMessage(string methodName, object value, SendMessageOptions options)
+        public void SendMessage(string methodName, object value)
         {
             if (!activeInHierarchy) return;
             foreach (Component c in components.ToArray()) {
@@ -188,15 +175,5 @@ namespace UnityEngine
             return null;
         }
 
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            List<GameObject> found = new List<GameObject>();
-            foreach (GameObject go in Engine.Objects()) {
-                if (go.tag == tag && go.activeInHierarchy) found.Add(go);
-            }
-            return found.ToArray();
-        }
     }
 }

@@ -24,8 +24,6 @@ namespace UnityEngine
         public static bool GetMouseButton(int button) { return button == 0 && held; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && up; }
         public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
-        public static bool GetKey(KeyCode key) { return keysDown.Contains(key); }
-        public static int touchCount { get { return held ? 1 : 0; } }
 
         internal static void Press(Vector3 at)
         {

@@ -37,7 +37,6 @@ namespace UnityEngine
 
         public static void Destroy(Object obj) { Destroy(obj, 0f); }
         public static void Destroy(Object obj, float t) { if (obj != null) Engine.ScheduleDestroy(obj, t); }
-        public static void DestroyImmediate(Object obj) { if (obj != null) Engine.DestroyNow(obj); }
 
         public static void DontDestroyOnLoad(Object target)
         {
@@ -57,18 +56,6 @@ namespace UnityEngine
             return null;
         }
 
-        public static Object[] FindObjectsOfType(Type type)
-        {
-            List<Object> found = new List<Object>();
-            foreach (GameObject go in Engine.Objects()) {
-                if (!go.activeInHierarchy) continue;
-                foreach (Component c in go.components) {
-                    if (type.IsInstanceOfType(c)) found.Add(c);
-                }
-            }
-            return found.ToArray();
-        }
-
         public static Object Instantiate(Object original)
         {
             return Instantiate(original, null, false, Vector3.zero, Quaternion.identity);
@@ -78,8 +65,6 @@ namespace UnityEngine
         {
             return Instantiate(original, null, true, position, rotation);
         }
-
-        public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
 
         private static Object Instantiate(Object original, Transform parent, bool place, Vector3 position, Quaternion rotation)
         {

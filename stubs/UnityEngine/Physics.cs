@@ -104,9 +104,6 @@ namespace UnityEngine
             Freeze();
         }
 
-        public void Sleep() { }
-        public void WakeUp() { }
-
         private bool Has(RigidbodyConstraints c) { return (constraints & c) == c; }
 
         private void Freeze()

@@ -55,20 +55,6 @@ namespace UnityEngine
             Save();
         }
 
-        public static void DeleteKey(string key)
-        {
-            ints.Remove(key);
-            strings.Remove(key);
-            Save();
-        }
-
-        public static void DeleteAll()
-        {
-            ints.Clear();
-            strings.Clear();
-            Save();
-        }
-
         /// <summary>Every saved key and value, for the host's `prefs` command.</summary>
         public static SortedDictionary<string, string> All()
         {

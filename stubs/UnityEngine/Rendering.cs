@@ -13,12 +13,10 @@ namespace UnityEngine
     {
         public Color color = Color.white;
         public Shader shader;
-        public Texture mainTexture;
 
         public Material(Shader shader) { this.shader = shader; name = shader == null ? "" : shader.name; }
         public Material(Material source) { shader = source.shader; color = source.color; name = source.name; }
         public void SetFloat(string propertyName, float value) { }
-        public void SetTexture(string propertyName, Texture value) { }
     }
 
     public class Texture : Object
@@ -55,14 +53,12 @@ namespace UnityEngine
     public static class SystemInfo
     {
         public static bool supportsImageEffects { get { return false; } }
-        public static bool supportsRenderTextures { get { return false; } }
     }
 
     public class Renderer : Component
     {
         public bool enabled = true;
         private Material materialValue;
-        public int sortingOrder;
 
         public Material material
         {
@@ -70,7 +66,6 @@ namespace UnityEngine
             set { materialValue = value; }
         }
 
-        public Material sharedMaterial { get { return material; } set { material = value; } }
 
         internal override Component CloneFor(GameObject owner)
         {
@@ -86,8 +81,6 @@ namespace UnityEngine
         public Sprite sprite;
     }
 
-    public class MeshRenderer : Renderer { }
-
     public class LineRenderer : Renderer
     {
         internal Vector3[] positions = new Vector3[2];
@@ -97,8 +90,6 @@ namespace UnityEngine
             if (index >= positions.Length) System.Array.Resize(ref positions, index + 1);
             positions[index] = position;
         }
-
-        public void SetVertexCount(int count) { System.Array.Resize(ref positions, count); }
     }
 
     public class TrailRenderer : Renderer
@@ -127,8 +118,6 @@ namespace UnityEngine
         public bool orthographic = true;
         public float orthographicSize = 3.2f;
         public RenderTexture targetTexture;
-        public Color backgroundColor;
-        public float depth;
 
         /// <summary>The enabled camera on an active object tagged MainCamera.</summary>
         public static Camera main
@@ -153,15 +142,6 @@ namespace UnityEngine
                 p.x + (position.x / Screen.width - 0.5f) * 2f * orthographicSize * aspect,
                 p.y + (position.y / Screen.height - 0.5f) * 2f * orthographicSize,
                 p.z + position.z);
-        }
-
-        public Vector3 WorldToScreenPoint(Vector3 position)
-        {
-            Vector3 p = transform.position;
-            return new Vector3(
-                ((position.x - p.x) / (2f * orthographicSize * aspect) + 0.5f) * Screen.width,
-                ((position.y - p.y) / (2f * orthographicSize) + 0.5f) * Screen.height,
-                position.z - p.z);
         }
     }
 }

@@ -1,13 +1,10 @@
 // Stand-in for UnityEngine.Transform: the hierarchy with local and world position, rotation and
 // scale, Translate, Rotate, RotateAround and Find.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum Space { World, Self }
-
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform parentT;
         internal List<Transform> children = new List<Transform>();
@@ -58,8 +55,6 @@ namespace UnityEngine
 
         public Transform root { get { Transform t = this; while (t.parentT != null) t = t.parentT; return t; } }
         public int childCount { get { return children.Count; } }
-        public Transform GetChild(int index) { return children[index]; }
-        public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
         public Vector3 localPosition { get { return localPos; } set { localPos = value; } }
         public Quaternion localRotation { get { return localRot; } set { localRot = value; } }
@@ -85,10 +80,6 @@ namespace UnityEngine
             get { return parentT == null ? localScl : Vector3.Scale(parentT.lossyScale, localScl); }
         }
 
-        public Vector3 right { get { return rotation * Vector3.right; } }
-        public Vector3 up { get { return rotation * Vector3.up; } }
-        public Vector3 forward { get { return rotation * Vector3.forward; } }
-
         public Vector3 TransformPoint(Vector3 point)
         {
             Vector3 local = localPos + localRot * Vector3.Scale(localScl, point);
@@ -104,23 +95,12 @@ namespace UnityEngine
 
         public Vector3 TransformDirection(Vector3 direction) { return rotation * direction; }
 
-        public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
-        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
+        /// <summary>Moves along the object's own axes.</summary>
+        public void Translate(Vector3 translation) { position = position + TransformDirection(translation); }
+        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
 
-        public void Translate(Vector3 translation, Space relativeTo)
-        {
-            position = position + (relativeTo == Space.Self ? TransformDirection(translation) : translation);
-        }
-
-        public void Rotate(Vector3 eulerAngles) { Rotate(eulerAngles, Space.Self); }
-        public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z), Space.Self); }
-
-        public void Rotate(Vector3 eulerAngles, Space relativeTo)
-        {
-            Quaternion q = Quaternion.Euler(eulerAngles);
-            if (relativeTo == Space.Self) localRot = localRot * q;
-            else rotation = q * rotation;
-        }
+        /// <summary>Turns about the object's own axes.</summary>
+        public void Rotate(Vector3 eulerAngles) { localRot = localRot * Quaternion.Euler(eulerAngles); }
 
         public void RotateAround(Vector3 point, Vector3 axis, float angle)
         {
@@ -128,8 +108,6 @@ namespace UnityEngine
             position = point + q * (position - point);
             rotation = q * rotation;
         }
-
-        public void LookAt(Vector3 worldPosition) { }
 
         /// <summary>Finds a child by name or by a path of names; inactive children too.</summary>
         public Transform Find(string name)
@@ -144,14 +122,6 @@ namespace UnityEngine
                 current = next;
             }
             return current;
-        }
-
-        public Transform FindChild(string name) { return Find(name); }
-
-        public bool IsChildOf(Transform parent)
-        {
-            for (Transform t = this; t != null; t = t.parentT) if (t == parent) return true;
-            return false;
         }
     }
 }

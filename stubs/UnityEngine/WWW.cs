@@ -8,7 +8,7 @@ using System.Text;
 
 namespace UnityEngine
 {
-    public class WWW : IDisposable
+    public class WWW
     {
         private static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(5) };
         private byte[] data = new byte[0];
@@ -43,7 +43,6 @@ namespace UnityEngine
         }
 
         public string text { get { return Encoding.UTF8.GetString(data); } }
-        public byte[] bytes { get { return data; } }
 
         public Texture2D texture
         {
@@ -54,7 +53,5 @@ namespace UnityEngine
                 return t;
             }
         }
-
-        public void Dispose() { }
     }
 }

@@ -18,8 +18,6 @@ public class iTween : MonoBehaviour
         easeInOutElastic, punch
     }
 
-    public enum LoopType { none, loop, pingPong }
-
     private string kind;
     private string method;
     private Hashtable args;

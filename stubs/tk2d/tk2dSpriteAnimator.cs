@@ -17,8 +17,6 @@ public class tk2dSpriteAnimator : MonoBehaviour
         if (loop) looping.Add(name);
     }
 
-    public string CurrentClipName { get { return current; } }
-
     public void Play(string name)
     {
         if (!lengths.ContainsKey(name)) lengths[name] = 1f;
@@ -28,8 +26,6 @@ public class tk2dSpriteAnimator : MonoBehaviour
     }
 
     public bool IsPlaying(string name) { return current == name; }
-
-    public bool Playing { get { return current != null; } }
 
     public void Stop() { current = null; }
 

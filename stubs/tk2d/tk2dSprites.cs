@@ -13,11 +13,6 @@ public class tk2dBaseSprite : MonoBehaviour
     {
         this.spriteName = spriteName;
     }
-
-    public void SetSprite(int newSpriteId)
-    {
-        spriteId = newSpriteId;
-    }
 }
 
 public class tk2dSprite : tk2dBaseSprite { }

@@ -17,8 +17,6 @@ public class tk2dUIItem : MonoBehaviour
     public event Action OnUp;
     public event Action OnClick;
 
-    public bool IsPressed { get { return pressed; } }
-
     /// <summary>Why a press is refused, or null when it can be pressed.</summary>
     public string WhyNotPressable()
     {
@@ -50,11 +48,6 @@ public class tk2dUIItem : MonoBehaviour
         if (WhyNotPressable() != null) return;
         if (OnClick != null) OnClick();
         Send(SendMessageOnClickMethodName);
-    }
-
-    public void SimulateClick()
-    {
-        if (Press()) Release();
     }
 
     private void Send(string method)
