@@ -44,23 +44,11 @@ public class ChallengeLevels
             SceneKit.Box(star, 0.5f, 1.2f, true);
             star.AddComponent<Star>().star_explode = SceneKit.Effect("star_explode", star.transform);
         }
-        foreach (float x in new float[] { -5.6f, 5.6f }) {
-            GameObject wall = SceneKit.Obj("Wall", layout.transform, x, 0f);
-            wall.tag = "touch_turn";
-            SceneKit.Box(wall, 0.4f, 8f, true);
-        }
+        SceneKit.Walls(layout.transform, 5.6f, 8f);
         GameObject ceiling = SceneKit.Obj("Thorns", layout.transform, 0f, 3.4f);
         ceiling.tag = "touch_die";
         SceneKit.Box(ceiling, 12f, 0.4f, true);
         return layout;
-    }
-
-    private static GameObject Hazard(string name, Transform parent, float x, float y)
-    {
-        GameObject go = SceneKit.Obj(name, parent, x, y);
-        go.tag = "touch_die";
-        go.AddComponent<tk2dSprite>();
-        return go;
     }
 
     private static tk2dSpriteAnimator Animator(GameObject go, params string[] clips)
@@ -76,7 +64,7 @@ public class ChallengeLevels
     private static tk2dSpriteAnimator EyedBody(GameObject go, out GameObject white, out GameObject black)
     {
         go.AddComponent<SphereCollider>().isTrigger = true;
-        GameObject body = Hazard("Enemy", go.transform, 0f, 0f);
+        GameObject body = SceneKit.Hazard("Enemy", go.transform, 0f, 0f);
         CapsuleCollider capsule = body.AddComponent<CapsuleCollider>();
         capsule.isTrigger = true;
         capsule.height = 0.6f;
@@ -112,7 +100,7 @@ public class ChallengeLevels
 
     private static void Enemy3(Transform parent, float x)
     {
-        GameObject go = Hazard("Enemy3", parent, x, 2.4f);
+        GameObject go = SceneKit.Hazard("Enemy3", parent, x, 2.4f);
         SceneKit.Box(go, 0.6f, 0.6f, true);
         Enemy3 enemy = go.AddComponent<Enemy3>();
         enemy.Enemy = Animator(go, "Enemy3_Hit");
@@ -141,7 +129,7 @@ public class ChallengeLevels
 
     private static void Enemy6(Transform parent, float x)
     {
-        GameObject go = Hazard("Enemy6", parent, x, 2.4f);
+        GameObject go = SceneKit.Hazard("Enemy6", parent, x, 2.4f);
         SceneKit.Box(go, 0.6f, 0.6f, true);
         SceneKit.Anim(go, false, "Enemy6_bite", 0.6f)["Enemy6_bite"].clip.AddEvent(new AnimationEvent { time = 0.2f, functionName = "M_Bit" });
         go.AddComponent<Enemy6>().M_bit = SceneKit.Clip("M_bit");
@@ -153,7 +141,7 @@ public class ChallengeLevels
         web.tag = "web";
         web.AddComponent<Web>();
         SceneKit.Box(web, 1.2f, 0.6f, true);
-        GameObject go = Hazard("Enemy8", parent, x + 1f, 2.4f);
+        GameObject go = SceneKit.Hazard("Enemy8", parent, x + 1f, 2.4f);
         go.AddComponent<SphereCollider>().isTrigger = true;
         go.AddComponent<Rigidbody>().useGravity = false;
         Animator(go, "Enemy8");
@@ -186,7 +174,7 @@ public class ChallengeLevels
 
     private static void Mover(Transform parent, float x)
     {
-        GameObject go = Hazard("Move", parent, x, 2.6f);
+        GameObject go = SceneKit.Hazard("Move", parent, x, 2.6f);
         SceneKit.Box(go, 0.5f, 0.5f, true);
         Move move = go.AddComponent<Move>();
         move.TargetPositon = new Vector3(x + 1.5f, 2.6f, 0f);
@@ -199,7 +187,7 @@ public class ChallengeLevels
     private static void Rotator(Transform parent, float x)
     {
         GameObject center = SceneKit.Obj("Center", parent, x, 2.5f);
-        GameObject go = Hazard("Rotation", center.transform, 0.5f, 0f);
+        GameObject go = SceneKit.Hazard("Rotation", center.transform, 0.5f, 0f);
         SceneKit.Box(go, 0.3f, 0.3f, true);
         Rotation rotation = go.AddComponent<Rotation>();
         rotation.center = center.transform;

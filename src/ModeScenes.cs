@@ -14,11 +14,7 @@ public class ModeScenes
 
     private static void Bounds(Transform root, float wallX, float top)
     {
-        foreach (float x in new float[] { -wallX, wallX }) {
-            GameObject wall = SceneKit.Obj("Wall", root, x, 0f);
-            wall.tag = "touch_turn";
-            SceneKit.Box(wall, 0.4f, 8f, true);
-        }
+        SceneKit.Walls(root, wallX, 8f);
         foreach (float y in new float[] { -3.4f, top }) {
             GameObject thorns = SceneKit.Obj("Thorns", root, 0f, y);
             thorns.tag = "touch_die";
@@ -138,7 +134,8 @@ public class ModeScenes
         GameObject leg = SceneKit.Obj("Skill_stab", boss.transform, -4f, 0f);
         Skill_stab stabber = leg.AddComponent<Skill_stab>();
         stabber.M_stab0 = SceneKit.Clip("M_stab0");
-        stabber.Foot = Hazard("Foot", leg.transform, 0.3f, 1f);
+        stabber.Foot = SceneKit.Hazard("Foot", leg.transform, 0f, 0f);
+        SceneKit.Box(stabber.Foot, 0.3f, 1f, true);
         spider.Boss_Spider = Engine.MakePrefab(stage);
 
         GameObject thread = new GameObject("Enemy7M");
@@ -154,15 +151,6 @@ public class ModeScenes
         small.enemy.AddClip("Enemy7", 0.5f, false);
         body.AddComponent<Enemy7>();
         spider.spider = Engine.MakePrefab(small);
-    }
-
-    private static GameObject Hazard(string name, Transform parent, float width, float height)
-    {
-        GameObject go = SceneKit.Obj(name, parent);
-        go.tag = "touch_die";
-        go.AddComponent<tk2dSprite>();
-        SceneKit.Box(go, width, height, true);
-        return go;
     }
 
     private static void Events(Animation anim, string clip, params object[] events)

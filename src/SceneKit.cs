@@ -89,6 +89,29 @@ public static class SceneKit
         return anim;
     }
 
+    /// <summary>
+    /// A hazard the hero dies on (tag touch_die).
+    /// </summary>
+    public static GameObject Hazard(string name, Transform parent, float x, float y)
+    {
+        GameObject go = Obj(name, parent, x, y);
+        go.tag = "touch_die";
+        go.AddComponent<tk2dSprite>();
+        return go;
+    }
+
+    /// <summary>
+    /// The two side walls that turn the hero (tag touch_turn), at -x and x.
+    /// </summary>
+    public static void Walls(Transform parent, float x, float height)
+    {
+        foreach (float wallX in new float[] { -x, x }) {
+            GameObject wall = Obj("Wall", parent, wallX, 0f);
+            wall.tag = "touch_turn";
+            Box(wall, 0.4f, height, true);
+        }
+    }
+
     public static BoxCollider Box(GameObject go, float width, float height, bool trigger)
     {
         BoxCollider box = go.AddComponent<BoxCollider>();

@@ -18,11 +18,7 @@ public class TeachScene
         GameObject level = SceneKit.Obj("Lv_teach", root.transform);
         level.AddComponent<tk2dSprite>();
         level.AddComponent<Lv_teach>();
-        foreach (float x in new float[] { -5.6f, 5.6f }) {
-            GameObject wall = SceneKit.Obj("Wall", level.transform, x, 0f);
-            wall.tag = "touch_turn";
-            SceneKit.Box(wall, 0.4f, 20f, true);
-        }
+        SceneKit.Walls(level.transform, 5.6f, 20f);
 
         GameObject help0 = SceneKit.Obj("Help0", root.transform, -3f, 0f);
         SceneKit.Box(help0, 0.5f, 20f, true);
