@@ -90,8 +90,9 @@ public class MainScene
         Occlusion.ClickTrans = SceneKit.Button("Click", Occlusion.MaskOther, occlusion, "Relive").transform;
 
         GameObject tips = SceneKit.Obj("TipsManager", null);
-        tips.AddComponent<BelviNia.Common.TipsSystem>().images = Sprites("tip_clover2", "tip_clover4", "tip_clover6", "tip_clover8", "tip_clover10");
-        Engine.RegisterResource("Tips/Tip", Engine.MakePrefab(TipPrefab()));
+        Sprite[] tipImages = Sprites("tip_clover2", "tip_clover4", "tip_clover6", "tip_clover8", "tip_clover10");
+        tips.AddComponent<BelviNia.Common.TipsSystem>().images = tipImages;
+        Engine.RegisterResource("Tips/Tip", Engine.MakePrefab(TipPrefab(tipImages)));
         Engine.RegisterResource("button_click", SceneKit.Clip("button_click"));
 
         GameObject weatherM = SceneKit.Off(SceneKit.Obj("WeatherM", null));
@@ -170,13 +171,13 @@ public class MainScene
     /// <summary>
     /// The "Tips/Tip" resource: a floating tip with its image and label.
     /// </summary>
-    private static GameObject TipPrefab()
+    private static GameObject TipPrefab(Sprite[] images)
     {
         GameObject go = new GameObject("Tip");
         Tip tip = go.AddComponent<Tip>();
         tip.image = SceneKit.Obj("Image", go.transform).AddComponent<SpriteRenderer>();
         tip.text = SceneKit.Text("Label", go.transform, "");
-        tip.images = Sprites("tip_clover2", "tip_clover4", "tip_clover6", "tip_clover8", "tip_clover10");
+        tip.images = images;
         return go;
     }
 }
