@@ -54,8 +54,10 @@ public class ChallengeScenes
             stars.s = (ShowStar.stage)i;
             stars.Lock = stageLock;
             if (i == 1) {
-                SceneKit.Button("Bt_Buy", stageLock.transform, buttonM, "BuyStage");
+                SceneKit.Button("Bt_Buy", stageLock.transform, buttonM, "BuyStage").transform.localPosition = new Vector3(0f, 0f, -2f);
                 Unlock cover = SceneKit.Sprite("Unlock", stage.transform).gameObject.AddComponent<Unlock>();
+                cover.transform.localPosition = new Vector3(0f, 0f, -1f);
+                SceneKit.Box(cover.gameObject, 4f, 4f, false).gameObject.layer = SceneKit.UILayer;
                 cover.s = Unlock.Style.Star;
                 cover.UnlockTarget = 69;
             }

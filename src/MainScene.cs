@@ -71,10 +71,14 @@ public class MainScene
         Systems.CoverTrans = SceneKit.Off(SceneKit.Obj("Cover", system.transform)).transform;
         SceneKit.Box(Systems.CoverTrans.gameObject, 20f, 20f, false);
         Systems.CoverTrans.gameObject.layer = SceneKit.UILayer;
+        // The cover lies in front of the screens (z 0) and behind the pop-ups shown over it.
+        Systems.CoverTrans.localPosition = new Vector3(0f, 0f, -1f);
         Systems.systemTrans = new Transform[] { SceneKit.Obj("Gift", system.transform).transform, SceneKit.Obj("Sign", system.transform).transform };
+        Systems.systemTrans[0].localPosition = Systems.systemTrans[1].localPosition = new Vector3(0f, 0f, -2f);
         SceneKit.Off(Systems.systemTrans[0].gameObject);
 
         GameObject occlusion = SceneKit.Obj("Occlusion", null);
+        occlusion.transform.localPosition = new Vector3(0f, 0f, -2f);
         Occlusion = occlusion.AddComponent<Occlusion>();
         tk2dUIItem tipsObj = SceneKit.Button("Tips", occlusion.transform, occlusion, "ShowMask");
         SceneKit.Off(tipsObj.gameObject);

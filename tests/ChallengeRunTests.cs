@@ -6,7 +6,7 @@ public class ChallengeRunTests
     public void MapShowsStagesLocksAndLevelPages()
     {
         string data = HostRun.Played("Challenge_LV0", "3", "Challenge_Star02", "2", "Star0", "2");
-        string output = HostRun.Run(data, HostRun.ToMap + "show;tap ArrowR;wait 1;show;press 300 300;drag 600 300;lift;wait 1;tap Stage0;wait 3;show;"
+        string output = HostRun.Run(data, HostRun.ToHome + "tap Bt_Challenge;tap Gift/Bt_NO;wait 1;tap Bt_Challenge;wait 3;show;tap ArrowR;wait 1;tap Stage1;show;press 300 300;drag 600 300;lift;wait 1;tap Stage0;wait 3;show;"
             + "tap StageLv0/Pages/Page0/Lv4;tap StageLv0/ArrowR;wait 1;show;key Escape;wait 3;show;key Escape;wait 3;show");
         Assert.Contains("Stage0/StarNum = \"2/144\"", HostRun.Shown(output, 0));
         Assert.Contains("Stage1/StarNum = \"2/69\"", HostRun.Shown(output, 1));
@@ -20,7 +20,10 @@ public class ChallengeRunTests
         Assert.Contains("StageLv0/ArrowL", HostRun.Shown(output, 3));
         Assert.Contains("ChooseLv/StageM", HostRun.Shown(output, 4));
         Assert.Contains("SceneM/Home,", HostRun.Shown(output, 5));
-        Assert.Contains("SystemModel/Gift/GiftN", HostRun.Shown(output, 5));
+        Assert.Contains("cannot press SceneM/Main_Challenge/ChooseLv/StageM/Stage/Stage1: covered by SceneM/Main_Challenge/ChooseLv/StageM/Stage/Stage1/Unlock", output);
+        Assert.Contains("cannot press SceneM/Home/Bt_Challenge: covered by SystemModel/Cover", output);
+        string unlocked = HostRun.Run(HostRun.Played("Star0", "69"), HostRun.ToMap + "tap ArrowR;wait 1;tap Stage1;wait 3;show");
+        Assert.Contains("ChooseLv/Lv/StageLv1/Reward/StarNum", HostRun.Shown(unlocked, 0));
     }
 
     [Fact]

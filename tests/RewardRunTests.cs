@@ -37,7 +37,7 @@ public class RewardRunTests
     public void ClearingTheLastLevelOfAStageShowsThePrompt()
     {
         string data = HostRun.Played("Challenge_LV0", "24");
-        string output = HostRun.Run(data, HostRun.ToLevels + "tap StageLv0/ArrowR;wait 1;tap Lv24;wait 1;tap Bt_Start;wait 3;" + HostRun.Flights(6, 0.8f)
+        string output = HostRun.Run(data, HostRun.ToHome + "tap Gift/Bt_NO;wait 1;tap Bt_Challenge;wait 3;tap Stage0;wait 3;tap StageLv0/ArrowR;wait 1;tap Lv24;wait 1;tap Bt_Start;wait 3;" + HostRun.Flights(6, 0.8f)
             + "show;tap Prompt/bg/Bt_Close;wait 4;show");
         Assert.Contains("SceneM/Prompt", HostRun.Shown(output, 0));
         Assert.Contains("SceneM/Success/Challenge", HostRun.Shown(output, 0));
