@@ -49,13 +49,13 @@ public class ChallengeScenes
             tk2dUIItem stage = SceneKit.Button("Stage" + i, choose.Stage.transform, challenge.ChooseLv, "StageClick", "BT_Down", null);
             stage.transform.localPosition = new Vector3(i * 6f, 0f, 0f);
             choose.Stagenum[i] = stage.gameObject;
-            GameObject stageLock = SceneKit.Sprite("Lock", stage.transform).gameObject;
+            GameObject stageLock = SceneKit.Sprite("Lock", stage.transform, "lock").gameObject;
             ShowStar stars = SceneKit.Text("StarNum", stage.transform, "").gameObject.AddComponent<ShowStar>();
             stars.s = (ShowStar.stage)i;
             stars.Lock = stageLock;
             if (i == 1) {
                 SceneKit.Button("Bt_Buy", stageLock.transform, buttonM, "BuyStage").transform.localPosition = new Vector3(0f, 0f, -2f);
-                Unlock cover = SceneKit.Sprite("Unlock", stage.transform).gameObject.AddComponent<Unlock>();
+                Unlock cover = SceneKit.Sprite("Unlock", stage.transform, "lock_cover").gameObject.AddComponent<Unlock>();
                 cover.transform.localPosition = new Vector3(0f, 0f, -1f);
                 SceneKit.Box(cover.gameObject, 4f, 4f, false).gameObject.layer = SceneKit.UILayer;
                 cover.s = Unlock.Style.Star;
@@ -175,7 +175,7 @@ public class ChallengeScenes
         success.moneyT = SceneKit.Text("Money", success.Challenge.transform, "");
         success.GetStar = new GameObject[3];
         for (int i = 0; i < 3; i++) {
-            success.GetStar[i] = SceneKit.Off(SceneKit.Sprite("Star" + i, success.Challenge.transform).gameObject);
+            success.GetStar[i] = SceneKit.Off(SceneKit.Sprite("Star" + i, success.Challenge.transform, "star_get").gameObject);
         }
         success.Bt_Next = SceneKit.Button("Bt_Next", success.Challenge.transform, buttonM, "Success_Next", "Bt_Down", null).gameObject;
         SceneKit.Button("Bt_Back", success.Challenge.transform, buttonM, "Success_Back", "Bt_Down", null);
@@ -235,9 +235,7 @@ public class ChallengeScenes
         for (int i = 0; i < hero.Trail.Length; i++) {
             hero.Trail[i] = SceneKit.Effect("Trail" + i, scene.Player.transform);
         }
-        tk2dSprite shield = SceneKit.Sprite("shield", scene.Player.transform);
-        shield.SetSprite("shield");
-        hero.shield = SceneKit.Off(shield.gameObject);
+        hero.shield = SceneKit.Off(SceneKit.Sprite("shield", scene.Player.transform, "shield").gameObject);
         hero.PowerM = SceneKit.Obj("PowerM", scene.Player.transform);
         Power power = hero.PowerM.AddComponent<Power>();
         power.power1 = SceneKit.Effect("power1", hero.PowerM.transform);

@@ -62,6 +62,14 @@ public static class SceneKit
         return Obj(name, parent).AddComponent<tk2dSprite>();
     }
 
+    /// <summary>A sprite showing the named image, such as a mark that a script turns on or off.</summary>
+    public static tk2dSprite Sprite(string name, Transform parent, string spriteName)
+    {
+        tk2dSprite sprite = Sprite(name, parent);
+        sprite.SetSprite(spriteName);
+        return sprite;
+    }
+
     public static AudioClip Clip(string name)
     {
         return new AudioClip(name, 1f);

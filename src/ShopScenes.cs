@@ -34,8 +34,7 @@ public class ShopScenes
         for (int i = 0; i < SignModel.SignCount; i++) {
             SignItemModel day = SceneKit.Obj("Day" + (i + 1), sign.transform).AddComponent<SignItemModel>();
             day.BG = day.gameObject.AddComponent<tk2dSprite>();
-            tk2dSprite signed = SceneKit.Sprite("Signed", day.transform);
-            signed.SetSprite("sign_done");
+            tk2dSprite signed = SceneKit.Sprite("Signed", day.transform, "sign_done");
             day.ItemDec1 = SceneKit.Off(signed.gameObject).transform;
             day.CoinText = SceneKit.Text("Coin", day.transform, "");
             day.CoinNum = (i + 1) * 100;
@@ -61,7 +60,7 @@ public class ShopScenes
         skills.equipped = new GameObject[skillNames.Length];
         for (int i = 0; i < skillNames.Length; i++) {
             tk2dUIItem bt = SceneKit.Button(skillNames[i], shop.skill.transform, shop.skill, "SkillClick");
-            skills.equipped[i] = SceneKit.Off(SceneKit.Sprite("equipped", bt.transform).gameObject);
+            skills.equipped[i] = SceneKit.Off(SceneKit.Sprite("equipped", bt.transform, "equipped").gameObject);
             if (i > 0) {
                 bt.gameObject.AddComponent<NeedMoney>().pay2Moneys = new Pay2Money[] { new Pay2Money { pay = PayID.Other, money = 4 } };
             }
@@ -96,7 +95,7 @@ public class ShopScenes
         for (int i = 0; i < 3; i++) {
             tk2dUIItem bt = SceneKit.Button(props[i], prop.prop.transform, propRoot, "PropBuy");
             bt.gameObject.AddComponent<CheckProp>().mProp = checks[i];
-            prop.equppied[i] = SceneKit.Off(SceneKit.Sprite("equipped", bt.transform).gameObject);
+            prop.equppied[i] = SceneKit.Off(SceneKit.Sprite("equipped", bt.transform, "equipped").gameObject);
             prop.NumT[i] = SceneKit.Text("Num", bt.transform, "").gameObject;
             prop.NumT[i].AddComponent<ShowNum>().s = counts[i];
         }

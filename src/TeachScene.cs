@@ -23,10 +23,10 @@ public class TeachScene
         GameObject help0 = SceneKit.Obj("Help0", root.transform, -3f, 0f);
         SceneKit.Box(help0, 0.5f, 20f, true);
         Help0 first = help0.AddComponent<Help0>();
-        first.Click = SceneKit.Sprite("Teach_click", help0.transform).gameObject;
+        first.Click = SceneKit.Sprite("Teach_click", help0.transform, "teach_click").gameObject;
         first.Click.AddComponent<Teach_click>();
         teach.click = first.Click.transform;
-        first.target = SceneKit.Sprite("Teach_target", help0.transform).gameObject;
+        first.target = SceneKit.Sprite("Teach_target", help0.transform, "teach_target").gameObject;
         first.target.AddComponent<Teach_target>();
         first.HelpT = SceneKit.Text("HelpT", help0.transform, "Tap the left side to fly");
         first.HelpT.gameObject.AddComponent<Renderer>();
@@ -36,9 +36,9 @@ public class TeachScene
         SceneKit.Box(help1, 4f, 20f, true);
         Help1 second = help1.AddComponent<Help1>();
         second.Player = scene.Hero;
-        second.Click = SceneKit.Off(SceneKit.Sprite("Teach_click", help1.transform).gameObject);
+        second.Click = SceneKit.Off(SceneKit.Sprite("Teach_click", help1.transform, "teach_click").gameObject);
         second.Click.AddComponent<Teach_click>();
-        second.target = SceneKit.Sprite("Teach_target", help1.transform).gameObject;
+        second.target = SceneKit.Sprite("Teach_target", help1.transform, "teach_target").gameObject;
         second.target.AddComponent<Teach_target>();
         second.Prop_Recover = SceneKit.Sprite("Prop_Recover", help1.transform).gameObject;
         second.Prop_Recover.tag = "prop";

@@ -43,10 +43,11 @@ public class ChallengeRunTests
     [Fact]
     public void LevelIsFlownThroughStarsKeyAndDoorToSuccess()
     {
-        string output = HostRun.Run(HostRun.Played(), HostRun.StartLv1 + "show;" + HostRun.Flights(6, 0.8f) + "show;prefs;tap Success/Challenge/Bt_Back;wait 3;show");
+        string output = HostRun.Run(HostRun.Played(), HostRun.StartLv1 + "show;" + HostRun.Flights(6, 0.8f) + "wait 2;show;prefs;tap Success/Challenge/Bt_Back;wait 3;show");
         Assert.Contains("Level1(Clone)/N", HostRun.Shown(output, 0));
         Assert.Contains("SceneM/Success/Challenge", HostRun.Shown(output, 1));
         Assert.Contains("Money = \"+300\"", HostRun.Shown(output, 1));
+        Assert.Contains("Success/Challenge/Star2 = star_get", HostRun.Shown(output, 1));
         Assert.Contains("Challenge_LV0 = 2", output);
         Assert.Contains("Challenge_Star01 = 3", output);
         Assert.Contains("ChooseLv/Lv/StageLv0", HostRun.Shown(output, 2));
@@ -56,8 +57,10 @@ public class ChallengeRunTests
     public void ReplayPaysOnlyForNewStarsAndNextOpensTheNextTip()
     {
         string data = HostRun.Played("Challenge_LV0", "2", "Challenge_Star01", "1");
-        string output = HostRun.Run(data, HostRun.StartLv1 + HostRun.Flights(6, 0.8f) + "show;tap Bt_Next;wait 4;show");
-        Assert.Contains("Money = \"+200\"", HostRun.Shown(output, 0));
+        string output = HostRun.Run(data, HostRun.StartLv1 + HostRun.Flights(6, 0.9f) + "wait 2;show;tap Bt_Next;wait 4;show");
+        Assert.Contains("Money = \"+100\"", HostRun.Shown(output, 0));
+        Assert.Contains("Success/Challenge/Star1 = star_get", HostRun.Shown(output, 0));
+        Assert.DoesNotContain("Success/Challenge/Star2", HostRun.Shown(output, 0));
         Assert.Contains("StartLvTip/LVNum = \"2\"", HostRun.Shown(output, 1));
     }
 
