@@ -19,6 +19,9 @@ public class TeachScene
         level.AddComponent<tk2dSprite>();
         level.AddComponent<Lv_teach>();
         SceneKit.Walls(level.transform, 5.6f, 20f);
+        GameObject floor = SceneKit.Obj("Floor", level.transform, 0f, -2.5f);
+        floor.tag = "touch_walk";
+        SceneKit.Box(floor, 11.2f, 0.1f, false);
 
         GameObject help0 = SceneKit.Obj("Help0", root.transform, -3f, 0f);
         SceneKit.Box(help0, 0.5f, 20f, true);
@@ -31,9 +34,11 @@ public class TeachScene
         first.HelpT = SceneKit.Text("HelpT", help0.transform, "Tap the left side to fly");
         first.HelpT.gameObject.AddComponent<Renderer>();
 
+        // Help1 turns on while the hero is between Help0 and the right wall (Help0.ShowHelp1); its
+        // trigger, by the left wall, meets him on his way back, after tip 2.
         GameObject help1 = SceneKit.Obj("Help1", root.transform, 1f, 0f);
         first.Help1 = help1;
-        SceneKit.Box(help1, 4f, 20f, true);
+        SceneKit.Box(help1, 0.4f, 20f, true).center = new Vector3(-5.6f, 0f, 0f);
         Help1 second = help1.AddComponent<Help1>();
         second.Player = scene.Hero;
         second.Click = SceneKit.Off(SceneKit.Sprite("Teach_click", help1.transform, "teach_click").gameObject);
@@ -41,9 +46,10 @@ public class TeachScene
         second.target = SceneKit.Sprite("Teach_target", help1.transform, "teach_target").gameObject;
         second.target.AddComponent<Teach_target>();
         second.Prop_Recover = SceneKit.Sprite("Prop_Recover", help1.transform).gameObject;
+        second.Prop_Recover.transform.localPosition = new Vector3(-5.6f, 0f, 0f);
         second.Prop_Recover.tag = "prop";
         second.Prop_Recover.AddComponent<Renderer>();
-        SceneKit.Box(second.Prop_Recover, 4f, 20f, true);
+        SceneKit.Box(second.Prop_Recover, 0.4f, 20f, true);
         second.Prop_Recover.AddComponent<Prop_Recover>();
         second.Skill = scene.Buttons.PlayerSkill;
         second.Fly = scene.Buttons.PlayerFly;

@@ -65,6 +65,24 @@ public class EngineLibraryTests
         Assert.Equal(0, ObjectPoolExtensions.Count(prefab));
     }
 
+    [Fact]
+    public void AFallingBodyStopsOnAFloorAndFallsThroughATrigger()
+    {
+        EngineFixture.Fresh();
+        GameObject body = new GameObject("body");
+        body.transform.position = new Vector3(0f, 2f, 0f);
+        body.AddComponent<BoxCollider>();
+        Rigidbody rigidbody = body.AddComponent<Rigidbody>();
+        BoxCollider floor = new GameObject("floor").AddComponent<BoxCollider>();
+        floor.size = new Vector3(10f, 0.2f, 1f);
+        Engine.Run(2f);
+        Assert.Equal(0.6f, body.transform.position.y, 2);
+        Assert.Equal(0f, rigidbody.velocity.y);
+        floor.isTrigger = true;
+        Engine.Run(1f);
+        Assert.True(body.transform.position.y < -1f);
+    }
+
     public class Player : MonoBehaviour
     {
         public bool ended;

@@ -25,10 +25,10 @@ public class ModeRunTests
         Assert.Contains("Boss_Stage2(Clone) (Boss_appear)", HostRun.Shown(output, 0));
         Assert.Contains("Boss_Stage2(Clone) (Boss_normal)", HostRun.Shown(output, 1));
         Assert.Contains("Enemy7M(Clone)", HostRun.Shown(output, 1));
-        Assert.Contains("Score :30", output);
+        Assert.Contains("Score :20", output);
         string end = HostRun.Shown(output, 2);
-        Assert.Contains("End/Thistle/Score = \"30\"", end);
-        Assert.Contains("End/Thistle/Record = \"30\"", end);
+        Assert.Contains("End/Thistle/Score = \"20\"", end);
+        Assert.Contains("End/Thistle/Record = \"20\"", end);
         Assert.Contains("SceneM/BossReward", end);
     }
 

@@ -1,7 +1,8 @@
 // Stand-in for UnityEngine's physics, kept plain: Rigidbody integrates its velocity (gravity, forces,
 // constraints), and colliders (by their bounds) that overlap, one of them moved by a Rigidbody as in
 // Unity, send OnTrigger*/OnCollision* Enter, Stay and Exit to both sides. IgnoreLayerCollision is the
-// project's layer matrix. There is no collision response: bodies pass through each other.
+// project's layer matrix. The only collision response: a body is moved out of a non-trigger collider
+// it meets, along the axis (x or y) of least overlap, and its velocity into that collider is dropped.
 using System;
 using System.Collections.Generic;
 
@@ -212,6 +213,34 @@ namespace UnityEngine
                 Send(c, "Exit");
             }
             contacts = now;
+            foreach (Contact c in now) {
+                if (!c.trigger) Separate(c.a, c.b);
+            }
+        }
+
+        private static void Separate(Collider a, Collider b)
+        {
+            if (a.isTrigger || b.isTrigger || a.destroyed || b.destroyed || !a.gameObject.activeInHierarchy || !b.gameObject.activeInHierarchy) return;
+            Rigidbody body = a.attachedRigidbody;
+            if (body == null || body.isKinematic) {
+                body = b.attachedRigidbody;
+                Collider swap = a; a = b; b = swap;
+            }
+            if (body == null || body.isKinematic) return;
+            Vector3 min, max, otherMin, otherMax;
+            a.WorldBounds(out min, out max);
+            b.WorldBounds(out otherMin, out otherMax);
+            float left = otherMin.x - max.x, right = otherMax.x - min.x, down = otherMin.y - max.y, up = otherMax.y - min.y;
+            if (left >= 0f || right <= 0f || down >= 0f || up <= 0f) return;
+            float x = -left < right ? left : right, y = -down < up ? down : up;
+            if (Math.Abs(x) < Math.Abs(y)) {
+                body.transform.position = body.transform.position + new Vector3(x, 0f, 0f);
+                if (body.velocity.x * x < 0f) body.velocity.x = 0f;
+            }
+            else {
+                body.transform.position = body.transform.position + new Vector3(0f, y, 0f);
+                if (body.velocity.y * y < 0f) body.velocity.y = 0f;
+            }
         }
 
         private static void Send(Contact c, string phase)
