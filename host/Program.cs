@@ -150,6 +150,8 @@ public static class Program
             tk2dTextMesh text = go.GetComponent<tk2dTextMesh>();
             if (text != null && text.text != "") texts.Add(path + " = \"" + text.text + "\"");
             tk2dBaseSprite sprite = go.GetComponent<tk2dBaseSprite>();
+            Renderer drawn = go.GetComponent<Renderer>();
+            if (drawn != null && !drawn.enabled) sprite = null;
             if (sprite != null && sprite.spriteName != "") sprites.Add(path + " = " + sprite.spriteName);
             else if (sprite != null && sprite.spriteId != 0) sprites.Add(path + " = #" + sprite.spriteId);
             if (go.transform.parent == null && go.name.EndsWith("(Clone)")) spawned.Add(go.name);

@@ -205,7 +205,7 @@ public class ChallengeLevels
         rock.AddComponent<ReliveSet>();
     }
 
-    private static void Skill(Transform parent, float x)
+    public static void Skill(Transform parent, float x)
     {
         GameObject go = SceneKit.Sprite("Prop_Skill", parent).gameObject;
         go.transform.localPosition = new Vector3(x, -0.6f, 0f);

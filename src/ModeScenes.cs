@@ -53,22 +53,23 @@ public class ModeScenes
         SceneKit.Box(score, 0.5f, 0.5f, true);
         thistle.score = Engine.MakePrefab(score.AddComponent<Score>());
 
-        Thistle_left left = ThornSide(root.transform, "Left", -4.6f, 6).AddComponent<Thistle_left>();
+        Thistle_left left = ThornSide(root.transform, "Left", -4.6f).AddComponent<Thistle_left>();
         left.Thorns = Children(left.transform, "Thorn", 6, true);
         left.Dangers = Children(left.transform, "Danger", 6, false);
-        Thistle_right right = ThornSide(root.transform, "Right", 4.6f, 5).AddComponent<Thistle_right>();
+        Thistle_right right = ThornSide(root.transform, "Right", 4.6f).AddComponent<Thistle_right>();
         right.Thorns = Children(right.transform, "Thorn", 5, true);
         right.Dangers = Children(right.transform, "Danger", 5, false);
     }
 
     /// <summary>
-    /// A thorn column beside a wall; it slides in on the side the hero faces.
+    /// A thorn column beside a wall; it slides in on the side the hero faces. Its thorns reach in
+    /// past the wall (at 5), and its trigger, which withdraws them, lies behind the wall's inner side.
     /// </summary>
-    private static GameObject ThornSide(Transform root, string name, float x, int thorns)
+    private static GameObject ThornSide(Transform root, string name, float x)
     {
         GameObject side = SceneKit.Obj(name, root, x, 0f);
         GameObject column = SceneKit.Obj("Thistle_" + name.ToLower(), side.transform);
-        SceneKit.Box(column, 0.3f, 8f, true);
+        SceneKit.Box(column, 0.3f, 8f, true).center = new Vector3(x > 0f ? 0.35f : -0.35f, 0f, 0f);
         return column;
     }
 
@@ -92,6 +93,7 @@ public class ModeScenes
     {
         GameObject root = scene.Root(SceneCtrl.SceneName.Main_Spider);
         Bounds(root.transform, 6.2f, 4.2f);
+        ChallengeLevels.Skill(root.transform, 0f);
         SpiderCtrl spider = root.AddComponent<SpiderCtrl>();
         spider.Player = scene.Player;
         spider.PlayerCtrl = scene.PlayerCtrlObj;

@@ -83,6 +83,20 @@ public class EngineLibraryTests
         Assert.True(body.transform.position.y < -1f);
     }
 
+    [Fact]
+    public void ABodyOnAHingeSwingsAtItsDistance()
+    {
+        EngineFixture.Fresh();
+        HingeJoint hinge = new GameObject("anchor").AddComponent<HingeJoint>();
+        Rigidbody body = new GameObject("body").AddComponent<Rigidbody>();
+        body.transform.position = new Vector3(0f, -2f, 0f);
+        body.velocity = new Vector3(2f, 0f, 0f);
+        hinge.connectedBody = body;
+        Engine.Run(1f);
+        Assert.Equal(2f, body.transform.position.magnitude, 2);
+        Assert.True(body.transform.position.x > 0.5f);
+    }
+
     public class Player : MonoBehaviour
     {
         public bool ended;

@@ -17,19 +17,37 @@ public class ModeRunTests
     }
 
     [Fact]
+    public void ThistleHeroThroughAGapTurnsAtTheWallAndLives()
+    {
+        string output = HostRun.Run(HostRun.Played("power", "1"), HostRun.ToLevels + "tap StageLv0/Bt_Thistle;wait 3;tap Fly;wait 0.3;tap Skill;wait 0.3;"
+            + HostRun.Flights(2, 0.8f) + "show");
+        Assert.Contains("Main_Thistle/Score = \"2\"", HostRun.Shown(output, 0));
+        Assert.DoesNotContain("SceneM/End", HostRun.Shown(output, 0));
+    }
+
+    [Fact]
     public void SpiderIntroBlocksInputThenHitsScoreUntilTheRunEnds()
     {
-        string flights = "tap Fly;wait 1.0;" + HostRun.Flights(5, 0.8f) + "show;" + HostRun.Flights(7, 0.8f);
-        string output = HostRun.Run(HostRun.Played(), HostRun.ToLevels + "tap StageLv0/Bt_Spider;wait 3;tap Fly;show;wait 8;" + flights + "wait 3;show");
+        string flights = "tap Fly;wait 1.0;" + HostRun.Flights(12, 0.9f);
+        string output = HostRun.Run(HostRun.Played(), HostRun.ToLevels + "tap StageLv0/Bt_Spider;wait 3;tap Fly;show;wait 9;" + flights + "wait 3;show");
         Assert.Contains("Fly: covered by NoClick", output);
         Assert.Contains("Boss_Stage2(Clone) (Boss_appear)", HostRun.Shown(output, 0));
-        Assert.Contains("Boss_Stage2(Clone) (Boss_normal)", HostRun.Shown(output, 1));
-        Assert.Contains("Enemy7M(Clone)", HostRun.Shown(output, 1));
         Assert.Contains("Score :20", output);
-        string end = HostRun.Shown(output, 2);
+        string end = HostRun.Shown(output, 1);
+        Assert.Contains("Boss_Stage2(Clone) (Boss_normal)", end);
+        Assert.Contains("Enemy7M(Clone)", end);
         Assert.Contains("End/Thistle/Score = \"20\"", end);
         Assert.Contains("End/Thistle/Record = \"20\"", end);
         Assert.Contains("SceneM/BossReward", end);
+    }
+
+    [Fact]
+    public void SpiderSkillPropFallsAndIsTakenByFlyingIntoIt()
+    {
+        string output = HostRun.Run(HostRun.Played(), HostRun.ToLevels + "tap StageLv0/Bt_Spider;wait 3;tap Fly;wait 8;" + HostRun.Flights(9, 0.8f)
+            + "show;" + HostRun.Flights(2, 0.8f) + "show");
+        Assert.Contains("Main_Spider/Prop_Skill = #1", HostRun.Shown(output, 0));
+        Assert.DoesNotContain("Main_Spider/Prop_Skill", HostRun.Shown(output, 1));
     }
 
     [Fact]

@@ -2,7 +2,8 @@
 // constraints), and colliders (by their bounds) that overlap, one of them moved by a Rigidbody as in
 // Unity, send OnTrigger*/OnCollision* Enter, Stay and Exit to both sides. IgnoreLayerCollision is the
 // project's layer matrix. The only collision response: a body is moved out of a non-trigger collider
-// it meets, along the axis (x or y) of least overlap, and its velocity into that collider is dropped.
+// it meets, along the axis (x or y) of least overlap, and its velocity into that collider is dropped;
+// a HingeJoint holds its connected body on a thread.
 using System;
 using System.Collections.Generic;
 
@@ -142,7 +143,28 @@ namespace UnityEngine
         public Rigidbody connectedBody;
     }
 
-    public class HingeJoint : Joint { }
+    /// <summary>A thread: the connected body stays at the distance it had when connected, swinging about the joint.</summary>
+    public class HingeJoint : Joint
+    {
+        private Rigidbody held;
+        private float length;
+
+        internal void Hold()
+        {
+            if (connectedBody != held) {
+                held = connectedBody;
+                if (held != null) length = (held.transform.position - transform.position).magnitude;
+            }
+            if (held == null) return;
+            Vector3 thread = held.transform.position - transform.position;
+            float distance = thread.magnitude;
+            if (distance < 1e-5f) return;
+            Vector3 along = thread / distance;
+            held.transform.position = transform.position + along * length;
+            Vector3 v = held.velocity;
+            held.velocity = v - along * (v.x * along.x + v.y * along.y + v.z * along.z);
+        }
+    }
 
     public static class Physics
     {
@@ -180,6 +202,7 @@ namespace UnityEngine
         internal static void Step(float dt)
         {
             List<Collider> colliders = new List<Collider>();
+            List<HingeJoint> joints = new List<HingeJoint>();
             foreach (GameObject go in Engine.Objects()) {
                 if (!go.activeInHierarchy) continue;
                 foreach (Component c in go.components) {
@@ -187,8 +210,10 @@ namespace UnityEngine
                     if (rb != null) rb.Integrate(dt);
                     Collider col = c as Collider;
                     if (col != null && col.enabled && !col.destroyed) colliders.Add(col);
+                    if (c is HingeJoint) joints.Add((HingeJoint)c);
                 }
             }
+            foreach (HingeJoint joint in joints) joint.Hold();
             int n = colliders.Count;
             Vector3[] min = new Vector3[n], max = new Vector3[n];
             Rigidbody[] bodies = new Rigidbody[n];
