@@ -14,18 +14,16 @@ public static class Program
         string data = "data";
         int days = 0;
         bool timeServer = true;
-        string timeHost = "www.hko.gov.hk";
         for (int i = 0; i < args.Length; i++) {
             if (args[i] == "--data") data = args[++i];
             else if (args[i] == "--days") days = int.Parse(args[++i]);
             else if (args[i] == "--no-time-server") timeServer = false;
-            else if (args[i] == "--time-host") timeHost = args[++i];
         }
         Directory.CreateDirectory(data);
         string root = FindProjectRoot();
         Engine.SetPaths(Path.GetFullPath(data), Path.Combine(root, "StreamingAssets"), Path.GetFullPath(data));
         // WebTime's time request goes to the time-server stand-in on this machine, or to a closed port.
-        Engine.HostMap[timeHost] = timeServer ? "127.0.0.1:" + TimeServer.Start(days).Port : "127.0.0.1:9";
+        Engine.HostMap["www.hko.gov.hk"] = timeServer ? "127.0.0.1:" + TimeServer.Start(days).Port : "127.0.0.1:9";
 
         GameStart.Register();
         Engine.LoadFirstScene(GameStart.FirstScene);
@@ -146,7 +144,7 @@ public static class Program
             int depth = path.Split('/').Length;
             if (depth >= 2 && depth <= 4 && go.transform.childCount > 0 && go.GetComponent<tk2dUIItem>() == null) open.Add(path);
             tk2dUIItem item = go.GetComponent<tk2dUIItem>();
-            if (item != null && item.WhyNotPressable() == null) buttons.Add(path);
+            if (item != null && item.WhyNotPressable() == null && BlockedBy(go.transform) == null) buttons.Add(path);
             tk2dTextMesh text = go.GetComponent<tk2dTextMesh>();
             if (text != null && text.text != "") texts.Add(path + " = \"" + text.text + "\"");
             tk2dBaseSprite sprite = go.GetComponent<tk2dBaseSprite>();

@@ -200,7 +200,7 @@ public class ChallengeScenes
         GameObject promptRoot = scene.Root(SceneCtrl.SceneName.Prompt);
         PromptCtrl prompt = promptRoot.AddComponent<PromptCtrl>();
         prompt.bg = SceneKit.Obj("bg", promptRoot.transform);
-        SceneKit.Text("Text", prompt.bg.transform, "More levels are coming");
+        SceneKit.Text("Text", prompt.bg.transform, "更多关卡，敬请期待");
         SceneKit.Button("Bt_Close", prompt.bg.transform, promptRoot, "Bt_Close");
 
         GameObject bossRoot = scene.Root(SceneCtrl.SceneName.BossReward);
@@ -267,7 +267,7 @@ public class ChallengeScenes
 
         GameObject iconTips = SceneKit.Off(SceneKit.Obj("IconTips", buttonM.transform));
         iconTips.AddComponent<IconTips>();
-        GameObject tipFly = SceneKit.Text("Tip_fly", iconTips.transform, "Tap to fly").gameObject;
+        GameObject tipFly = SceneKit.Text("Tip_fly", iconTips.transform, "点击飞翔").gameObject;
         tipFly.layer = SceneKit.UILayer;
         SceneKit.Box(tipFly, 1f, 1f, false);
         scene.Buttons.IconTipsTrans = iconTips.transform;

@@ -9,7 +9,6 @@ public class MainScene
 {
     public const string Name = "StrangeForest";
 
-    public Transform Camera;
     public GameObject ButtonM;
     public ButtonCtrl Buttons;
     public GameObject SceneM;
@@ -19,7 +18,6 @@ public class MainScene
     public GameObject Player;
     public PlayerCtrl Hero;
     public GameObject Bt_Pause;
-    public GameObject BG_Hard;
     public GameObject CtrlStyleChoose;
     public SystemModel Systems;
     public Occlusion Occlusion;
@@ -48,7 +46,6 @@ public class MainScene
         cam.transform.position = new Vector3(0f, 0f, -10f);
         cam.tag = "MainCamera";
         Camera camera = cam.AddComponent<Camera>();
-        Camera = cam.transform;
         CameraCtrl cameraCtrl = cam.AddComponent<CameraCtrl>();
         cameraCtrl.URAnchor = SceneKit.Obj("URAnchor", cam.transform, 4.8f, 3.2f);
         cam.AddComponent<GrayScale>().GrayShader = Shader.Find("Custom/GrayScale");
@@ -83,9 +80,9 @@ public class MainScene
         tk2dUIItem tipsObj = SceneKit.Button("Tips", occlusion.transform, occlusion, "ShowMask");
         SceneKit.Off(tipsObj.gameObject);
         Occlusion.TipsObj = tipsObj.transform;
-        Occlusion.tip1 = SceneKit.Text("tip1", tipsObj.transform, "Tap to fly").transform;
-        Occlusion.tip2 = SceneKit.Text("tip2", tipsObj.transform, "Use the skill").transform;
-        Occlusion.tip3 = SceneKit.Text("tip3", tipsObj.transform, "Take the key to the door").transform;
+        Occlusion.tip1 = SceneKit.Text("tip1", tipsObj.transform, "仙鹤：点击左屏飞翔").transform;
+        Occlusion.tip2 = SceneKit.Text("tip2", tipsObj.transform, "骑仙鹤：点击右屏施放技能").transform;
+        Occlusion.tip3 = SceneKit.Text("tip3", tipsObj.transform, "打开门：取得钥匙，飞进门").transform;
         GameObject mask = SceneKit.Off(SceneKit.Obj("MaskObj", occlusion.transform));
         Occlusion.MaskObj = mask.transform;
         Occlusion.Mask = SceneKit.Obj("Mask", mask.transform).AddComponent<tk2dUIMask>();

@@ -15,7 +15,7 @@ public class MenuScenes
         titleAnim["Title_move"].wrapMode = WrapMode.Loop;
         titleAnim["Title"].clip.AddEvent(new AnimationEvent { time = 2.5f, functionName = "MCollision" });
         TitleCtrl titleCtrl = title.AddComponent<TitleCtrl>();
-        titleCtrl.touchstart = SceneKit.Text("touchstart", title.transform, "Touch to start").gameObject;
+        titleCtrl.touchstart = SceneKit.Text("touchstart", title.transform, "点击开始").gameObject;
         titleCtrl.title = SceneKit.Sprite("title", title.transform).gameObject;
         titleCtrl.LandM = SceneKit.Obj("LandM", title.transform);
         titleCtrl.M_wind = SceneKit.Clip("M_wind");
@@ -69,10 +69,10 @@ public class MenuScenes
         SceneKit.Button("Bt_FeedBack", set.transform, set, "ShowFB");
         SceneKit.Button("Bt_Close", set.transform, set, "CloseSet");
         setGameCtrl.AboutTrans = SceneKit.Off(SceneKit.Obj("About", set.transform)).transform;
-        SceneKit.Text("Text", setGameCtrl.AboutTrans, "About this game");
+        SceneKit.Text("Text", setGameCtrl.AboutTrans, "关于游戏");
         SceneKit.Button("Bt_Close", setGameCtrl.AboutTrans, set, "HideAbout");
         setGameCtrl.CServiceTrans = SceneKit.Off(SceneKit.Obj("CService", set.transform)).transform;
-        SceneKit.Text("Text", setGameCtrl.CServiceTrans, "Customer service");
+        SceneKit.Text("Text", setGameCtrl.CServiceTrans, "客服");
         SceneKit.Button("Bt_Close", setGameCtrl.CServiceTrans, set, "HideCService");
 
         GameObject exit = scene.Root(SceneCtrl.SceneName.Exit);

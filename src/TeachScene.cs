@@ -31,7 +31,7 @@ public class TeachScene
         teach.click = first.Click.transform;
         first.target = SceneKit.Sprite("Teach_target", help0.transform, "teach_target").gameObject;
         first.target.AddComponent<Teach_target>();
-        first.HelpT = SceneKit.Text("HelpT", help0.transform, "Tap the left side to fly");
+        first.HelpT = SceneKit.Text("HelpT", help0.transform, "点击左屏飞翔");
         first.HelpT.gameObject.AddComponent<Renderer>();
 
         // Help1 turns on while the hero is between Help0 and the right wall (Help0.ShowHelp1); its
@@ -55,7 +55,7 @@ public class TeachScene
         second.Fly = scene.Buttons.PlayerFly;
         second.HelpT = SceneKit.Text("HelpT", help1.transform, "");
         second.HelpT.gameObject.AddComponent<Renderer>();
-        second.HelpT2 = SceneKit.Text("HelpT2", help1.transform, "Tap the right side for the skill");
+        second.HelpT2 = SceneKit.Text("HelpT2", help1.transform, "点击右屏施放技能");
         second.HelpT2.gameObject.AddComponent<Renderer>();
         second.key = SceneKit.Off(SceneKit.Obj("Key", root.transform, -1f, 1.5f));
         second.key.tag = "key";

@@ -10,7 +10,8 @@ public class ChallengeRunTests
             + "tap StageLv0/Pages/Page0/Lv4;tap StageLv0/ArrowR;wait 1;show;key Escape;wait 3;show;key Escape;wait 3;show");
         Assert.Contains("Stage0/StarNum = \"2/144\"", HostRun.Shown(output, 0));
         Assert.Contains("Stage1/StarNum = \"2/69\"", HostRun.Shown(output, 1));
-        Assert.Contains("StageM/Stage/Stage1,", HostRun.Shown(output, 1));
+        Assert.DoesNotContain("StageM/Stage/Stage1,", HostRun.Shown(output, 1));
+        Assert.Contains("Stage1/Lock/Bt_Buy", HostRun.Shown(output, 1));
         string page = HostRun.Shown(output, 2);
         Assert.Contains("Page0/Lv1 = #6", page);
         Assert.Contains("Page0/Lv2/star1 = #4", page);

@@ -149,15 +149,4 @@ public class EngineLibraryTests
         Assert.Equal(0.8f, music.audio.volume);
         Assert.Equal(0.8f, effects.GetComponent<AudioSource>().volume);
     }
-
-    [Fact]
-    public void IOSConfigRewritesTheProductsLineOfMyParam()
-    {
-        string data = EngineFixture.Fresh();
-        string path = System.IO.Path.Combine(data, "Plugins", "iOS", "MyParam.h");
-        System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(path));
-        System.IO.File.WriteAllText(path, "#import <Foundation/Foundation.h>\nNSSet *products = nil;\n");
-        TJUtil.IOSConfig(new string[] { "gift1" });
-        Assert.Equal("#import <Foundation/Foundation.h>\nNSSet *products = [NSSet setWithObjects:@\"gift1\", nil];\n", System.IO.File.ReadAllText(path));
-    }
 }

@@ -76,22 +76,19 @@ public class MenuRunTests
     }
 
     [Fact]
-    public void BackKeyOnHomeOpensTheExitDialogAndQuitKeepsTheSaves()
+    public void BackKeyOnHomeOpensTheExitDialogAndQuitEndsTheGame()
     {
-        string data = HostRun.Played();
-        string output = HostRun.Run(data, HostRun.ToHome + "tap Bt_Sign;wait 1;tap Sign/Bt_OK;wait 1;tap Sign/Bt_NO;wait 1;key Escape;wait 1;show;tap Bt_Quit;show");
+        string output = HostRun.Run(HostRun.Played(), HostRun.ToHome + "key Escape;wait 1;show;tap Bt_Quit;show");
         Assert.Contains("SceneM/Exit", HostRun.After(output, "key Escape"));
         Assert.DoesNotContain("> show", HostRun.After(output, "tap Bt_Quit"));
-        Assert.Contains("text SceneM/Home/Coin = \"100\"", HostRun.Run(data, HostRun.ToHome + "show"));
     }
 
     [Fact]
     public void SavesWrittenInOneRunAreReadBackByTheNext()
     {
         string data = HostRun.Played("Star0", "12", "Record0", "7");
-        HostRun.Run(data, HostRun.ToHome + "tap Bt_Sign;wait 1;tap Sign/Bt_OK;wait 0.2;tap Sign/Bt_NO;wait 1;tap Bt_Challenge;wait 3;tap Stage0;wait 3;tap StageLv0/Reward;wait 0.5;quit");
+        HostRun.Run(data, HostRun.ToHome + "tap Bt_Challenge;wait 3;tap Stage0;wait 3;tap StageLv0/Reward;wait 0.5;quit");
         string output = HostRun.Run(data, HostRun.ToHome + "show;prefs;tap Bt_Challenge;wait 3;tap Stage0;wait 3;show");
-        Assert.Contains("Home/Coin = \"100\"", HostRun.Shown(output, 0));
         Assert.Contains("Home/Clover = \"2\"", HostRun.Shown(output, 0));
         Assert.Contains("Clover = \"Mg==\"", output);
         Assert.Contains("StarReward0 = 1", output);

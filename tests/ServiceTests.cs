@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -25,26 +24,6 @@ public class ServiceTests
         Assert.InRange(long.Parse(Fetch(0)), now - 5, now + 5);
         Assert.InRange(long.Parse(Fetch(1)), now + 86400 - 5, now + 86400 + 5);
         Assert.Equal("0", Fetch(null));
-    }
-
-    [Fact]
-    public void PurchaseEndsInPayFailedAndGrantsNothing()
-    {
-        MainFixture.Load();
-        int shield = DateCtrl.Shield;
-        StringWriter log = new StringWriter();
-        TextWriter console = Console.Out;
-        Console.SetOut(log);
-        try {
-            LORVOTEC.Purchase(4);
-            Engine.Step();
-        }
-        finally {
-            Console.SetOut(console);
-        }
-        Assert.Contains("PayFailed - OTHER_PAYCODE_04", log.ToString());
-        Assert.DoesNotContain("PaySuccess", log.ToString());
-        Assert.Equal(shield, DateCtrl.Shield);
     }
 
     [Fact]

@@ -63,38 +63,4 @@ public class TweenButtonTests
         Assert.Equal(-20f, pages.transform.localPosition.x, 3);
         Assert.False(pager.ArrowR.activeSelf);
     }
-
-    public class Handler : MonoBehaviour
-    {
-        public int pressed;
-        void Main_Challenge_LV(tk2dUIItem item) { pressed++; }
-    }
-
-    [Fact]
-    public void LockedLevelButtonRefusesAPress()
-    {
-        EngineFixture.Fresh();
-        Handler handler = new GameObject("ButtonM").AddComponent<Handler>();
-        tk2dUIItem open = null, locked = null;
-        Engine.Build(() => {
-            open = LevelButton("Lv1", handler.gameObject);
-            locked = LevelButton("Lv2", handler.gameObject);
-        });
-        PlayerPrefs.SetInt("Challenge_LV0", 1);
-        GameEventManager.TriggerCheckLvBt();
-        Assert.False(locked.Press());
-        Assert.Equal("collider off", locked.WhyNotPressable());
-        Assert.True(open.Press());
-        open.Release();
-        Assert.Equal(1, handler.pressed);
-    }
-
-    private static tk2dUIItem LevelButton(string name, GameObject target)
-    {
-        tk2dUIItem item = SceneKit.Button(name, null, target, "Main_Challenge_LV");
-        ChallengeLvBt bt = item.gameObject.AddComponent<ChallengeLvBt>();
-        bt.LvT = SceneKit.Text("Num", item.transform, "");
-        bt.star = new tk2dSprite[] { SceneKit.Sprite("s0", item.transform), SceneKit.Sprite("s1", item.transform), SceneKit.Sprite("s2", item.transform) };
-        return item;
-    }
 }

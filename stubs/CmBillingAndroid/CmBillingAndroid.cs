@@ -1,14 +1,10 @@
 // Stand-in for the China Mobile billing bridge (CmBillingAndroid): nothing is billed here. DoBilling
 // answers the named object and method with a failure result ("index|3"); GetActivateFlag is false.
-// Only a test's own call may set Paid, to reach the paid branch.
 using UnityEngine;
 
 public class CmBillingAndroid
 {
     private static CmBillingAndroid instance;
-
-    /// <summary>For tests only: answer a success result ("index|1").</summary>
-    public static bool Paid;
 
     public static CmBillingAndroid Instance
     {
@@ -25,9 +21,9 @@ public class CmBillingAndroid
 
     public void DoBilling(bool useSms, bool isRepeated, string billingIndex, string cpParam, string callbackObject, string callbackMethod)
     {
-        Debug.Log("[CmBilling] billing " + billingIndex + ": " + (Paid ? "paid" : "not paid"));
+        Debug.Log("[CmBilling] billing " + billingIndex + ": not paid");
         GameObject target = GameObject.Find(callbackObject);
-        if (target != null) target.SendMessage(callbackMethod, billingIndex + (Paid ? "|1" : "|3"));
+        if (target != null) target.SendMessage(callbackMethod, billingIndex + "|3");
     }
 
     public void ExitWithUI()

@@ -17,13 +17,11 @@ public class KTPlay : MonoBehaviour
 
     private static Callback appear;
     private static Callback disappear;
-    private static Callback rewards;
-    private static Callback activity;
 
     public static void SetViewDidAppearCallback(MonoBehaviour obj, Callback callback) { appear = callback; }
     public static void SetViewDidDisappearCallback(MonoBehaviour obj, Callback callback) { disappear = callback; }
-    public static void SetDidDispatchRewardsCallback(MonoBehaviour obj, Callback callback) { rewards = callback; }
-    public static void SetActivityStatusChangedCallback(MonoBehaviour obj, Callback callback) { activity = callback; }
+    public static void SetDidDispatchRewardsCallback(MonoBehaviour obj, Callback callback) { }
+    public static void SetActivityStatusChangedCallback(MonoBehaviour obj, Callback callback) { }
 
     public static void Show() { ShowView("community"); }
     public static void ShowRedemptionView() { ShowView("redemption"); }

@@ -1,18 +1,15 @@
-// Stand-in for the channel pay bridge (PayController): no payment can be made here. InitPay keeps the
+// Stand-in for the channel pay bridge (PayController): no payment can be made here. InitPay logs the
 // app info; OrderPay answers the LORVOTEC object with PayFailed for the paycode, the way the bridge
 // calls back. Only a test's own call may set Paid, to reach the paid branch.
 using UnityEngine;
 
 public class PayController
 {
-    public static string[] AppInfo;
-
     /// <summary>For tests only: answer PaySuccess instead of PayFailed.</summary>
     public static bool Paid;
 
     public static void InitPay(string[] appinfos)
     {
-        AppInfo = appinfos;
         Debug.Log("[PayController] init " + (appinfos == null ? "" : string.Join(",", appinfos)));
     }
 

@@ -5,8 +5,7 @@ namespace Umeng
     {
         public enum PaySource
         {
-            AppStore, Source1, Source2, Source3, Source4, Source5, Source6, Source7, Source8, Source9, Source10,
-            SHOP, WEB
+            Source10, SHOP, WEB
         }
     }
 }

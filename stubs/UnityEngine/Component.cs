@@ -13,11 +13,10 @@ namespace UnityEngine
 
         public GameObject gameObject { get { return go; } }
         public Transform transform { get { return go == null ? null : go.transform; } }
-        public string tag { get { return go.tag; } set { go.tag = value; } }
+        public string tag { get { return go.tag; } }
         public override string name { get { return go == null ? base.name : go.name; } set { go.name = value; } }
 
         public T GetComponent<T>() where T : class { return go.GetComponent<T>(); }
-        public T GetComponentInChildren<T>() where T : class { return go.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>() where T : class { return go.GetComponentsInChildren<T>(); }
         public T[] GetComponentsInChildren<T>(bool includeInactive) where T : class { return go.GetComponentsInChildren<T>(includeInactive); }
         public bool CompareTag(string tag) { return go.tag == tag; }

@@ -6,9 +6,7 @@ namespace UnityEngine
 {
     public enum KeyCode
     {
-        None, Escape, Space, Return, Backspace, Menu,
-        A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-        UpArrow, DownArrow, LeftArrow, RightArrow
+        Escape, C, H, I, L, M, N, O, P, R, S, T
     }
 
     public static class Input

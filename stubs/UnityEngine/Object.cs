@@ -58,15 +58,15 @@ namespace UnityEngine
 
         public static Object Instantiate(Object original)
         {
-            return Instantiate(original, null, false, Vector3.zero, Quaternion.identity);
+            return Instantiate(original, false, Vector3.zero, Quaternion.identity);
         }
 
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
-            return Instantiate(original, null, true, position, rotation);
+            return Instantiate(original, true, position, rotation);
         }
 
-        private static Object Instantiate(Object original, Transform parent, bool place, Vector3 position, Quaternion rotation)
+        private static Object Instantiate(Object original, bool place, Vector3 position, Quaternion rotation)
         {
             GameObject source = original as GameObject ?? ((Component)original).gameObject;
             Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceComparer.Instance);

@@ -90,10 +90,7 @@ namespace UnityEngine
         public bool useGravity = true;
         public bool isKinematic;
         public float mass = 1f;
-        public float drag;
         public RigidbodyConstraints constraints;
-
-        public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
 
         public void AddForce(Vector3 force, ForceMode mode)
         {
@@ -134,8 +131,6 @@ namespace UnityEngine
     {
         public GameObject gameObject;
         public Rigidbody rigidbody;
-        public Collider collider;
-        public Transform transform { get { return gameObject.transform; } }
     }
 
     public class Joint : Component
@@ -275,8 +270,8 @@ namespace UnityEngine
                 SendTo(c.b, "OnTrigger" + phase, c.a);
             }
             else {
-                SendTo(c.a, "OnCollision" + phase, new Collision { gameObject = c.b.gameObject, rigidbody = c.b.attachedRigidbody, collider = c.b });
-                SendTo(c.b, "OnCollision" + phase, new Collision { gameObject = c.a.gameObject, rigidbody = c.a.attachedRigidbody, collider = c.a });
+                SendTo(c.a, "OnCollision" + phase, new Collision { gameObject = c.b.gameObject, rigidbody = c.b.attachedRigidbody });
+                SendTo(c.b, "OnCollision" + phase, new Collision { gameObject = c.a.gameObject, rigidbody = c.a.attachedRigidbody });
             }
         }
 

@@ -45,7 +45,6 @@ namespace UnityEngine
 
     public static class Graphics
     {
-        public static void Blit(Texture source, RenderTexture dest) { }
         public static void Blit(Texture source, RenderTexture dest, Material mat) { }
         public static void Blit(Texture source, RenderTexture dest, Material mat, int pass) { }
     }
@@ -92,22 +91,17 @@ namespace UnityEngine
         }
     }
 
-    public class TrailRenderer : Renderer
-    {
-        public float time = 1f;
-    }
+    public class TrailRenderer : Renderer { }
 
     public class ParticleSystem : Component
     {
         public float startSize = 1f;
         public bool playOnAwake = true;
-        public bool loop = true;
         private bool playing;
 
         public bool isPlaying { get { return playing && gameObject.activeInHierarchy; } }
         public void Play() { playing = true; }
         public void Stop() { playing = false; }
-        public void Clear() { }
 
         internal override void Activated() { if (playOnAwake) playing = true; }
         internal override void Deactivated() { playing = false; }
@@ -115,7 +109,6 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public bool orthographic = true;
         public float orthographicSize = 3.2f;
         public RenderTexture targetTexture;
 

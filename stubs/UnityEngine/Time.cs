@@ -13,7 +13,6 @@ namespace UnityEngine
 
         public static float deltaTime { get { return inFixedStep ? Engine.FixedTime * timeScale : delta; } }
         public static float fixedDeltaTime { get { return Engine.FixedTime; } }
-        public static float time { get { return (float)scaled; } }
         public static float realtimeSinceStartup { get { return (float)unscaled; } }
         public static float unscaledDeltaTime { get { return Engine.FrameTime; } }
 

@@ -12,13 +12,11 @@ namespace UnityEngine
     {
         private static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(5) };
         private byte[] data = new byte[0];
-        public string url;
         public string error;
         public bool isDone;
 
         public WWW(string url)
         {
-            this.url = url;
             try {
                 if (url.StartsWith("http://") || url.StartsWith("https://")) {
                     UriBuilder uri = new UriBuilder(url);

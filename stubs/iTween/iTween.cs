@@ -11,11 +11,7 @@ public class iTween : MonoBehaviour
 {
     public enum EaseType
     {
-        easeInQuad, easeOutQuad, easeInOutQuad, easeInCubic, easeOutCubic, easeInOutCubic,
-        easeInQuart, easeOutQuart, easeInOutQuart, easeInSine, easeOutSine, easeInOutSine,
-        easeInExpo, easeOutExpo, easeInOutExpo, linear, spring, easeInBounce, easeOutBounce,
-        easeInOutBounce, easeInBack, easeOutBack, easeInOutBack, easeInElastic, easeOutElastic,
-        easeInOutElastic, punch
+        easeOutQuad, easeInCubic, easeOutCubic, linear, easeInBack, easeOutBack, easeInOutBack
     }
 
     private string kind;

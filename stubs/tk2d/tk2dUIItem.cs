@@ -1,6 +1,6 @@
 // Stand-in for 2D Toolkit's UI button (tk2dUIItem): the object has a collider; the item carries the
 // target object and the message names sent on down, up and click (the handler gets the item when it
-// takes one), and the OnDown/OnUp/OnClick events. The host presses it by path; a press is refused when
+// takes one), and the OnClick event. The host presses it by path; a press is refused when
 // the object is inactive, the item is disabled or its collider is off.
 using System;
 using UnityEngine;
@@ -13,8 +13,6 @@ public class tk2dUIItem : MonoBehaviour
     public string SendMessageOnClickMethodName = "";
     private bool pressed;
 
-    public event Action OnDown;
-    public event Action OnUp;
     public event Action OnClick;
 
     /// <summary>Why a press is refused, or null when it can be pressed.</summary>
@@ -33,7 +31,6 @@ public class tk2dUIItem : MonoBehaviour
     {
         if (WhyNotPressable() != null) return false;
         pressed = true;
-        if (OnDown != null) OnDown();
         Send(SendMessageOnDownMethodName);
         return true;
     }
@@ -43,7 +40,6 @@ public class tk2dUIItem : MonoBehaviour
     {
         if (!pressed) return;
         pressed = false;
-        if (OnUp != null) OnUp();
         Send(SendMessageOnUpMethodName);
         if (WhyNotPressable() != null) return;
         if (OnClick != null) OnClick();
