@@ -207,21 +207,11 @@ public class ChallengeLevels
 
     public static void Skill(Transform parent, float x)
     {
-        GameObject go = SceneKit.Sprite("Prop_Skill", parent).gameObject;
-        go.transform.localPosition = new Vector3(x, -0.6f, 0f);
-        go.tag = "prop";
-        go.AddComponent<Renderer>();
-        SceneKit.Box(go, 0.4f, 2.4f, true);
-        go.AddComponent<Prop_Skill>().style = Prop_Skill.SkillStye.crash;
+        SceneKit.Prop("Prop_Skill", parent, x, -0.6f, 2.4f).AddComponent<Prop_Skill>().style = Prop_Skill.SkillStye.crash;
     }
 
     private static void Recover(Transform parent, float x)
     {
-        GameObject go = SceneKit.Sprite("Prop_Recover", parent).gameObject;
-        go.transform.localPosition = new Vector3(x, -0.6f, 0f);
-        go.tag = "prop";
-        go.AddComponent<Renderer>();
-        SceneKit.Box(go, 0.4f, 2.4f, true);
-        go.AddComponent<Prop_Recover>();
+        SceneKit.Prop("Prop_Recover", parent, x, -0.6f, 2.4f).AddComponent<Prop_Recover>();
     }
 }

@@ -109,6 +109,19 @@ public static class SceneKit
     }
 
     /// <summary>
+    /// A prop the hero takes by flying into it (tag prop): a sprite with a renderer and a trigger.
+    /// </summary>
+    public static GameObject Prop(string name, Transform parent, float x, float y, float height)
+    {
+        GameObject go = Sprite(name, parent).gameObject;
+        go.transform.localPosition = new Vector3(x, y, 0f);
+        go.tag = "prop";
+        go.AddComponent<Renderer>();
+        Box(go, 0.4f, height, true);
+        return go;
+    }
+
+    /// <summary>
     /// The two side walls that turn the hero (tag touch_turn), at -x and x.
     /// </summary>
     public static void Walls(Transform parent, float x, float height)

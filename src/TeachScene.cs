@@ -45,11 +45,7 @@ public class TeachScene
         second.Click.AddComponent<Teach_click>();
         second.target = SceneKit.Sprite("Teach_target", help1.transform, "teach_target").gameObject;
         second.target.AddComponent<Teach_target>();
-        second.Prop_Recover = SceneKit.Sprite("Prop_Recover", help1.transform).gameObject;
-        second.Prop_Recover.transform.localPosition = new Vector3(-5.6f, 0f, 0f);
-        second.Prop_Recover.tag = "prop";
-        second.Prop_Recover.AddComponent<Renderer>();
-        SceneKit.Box(second.Prop_Recover, 0.4f, 20f, true);
+        second.Prop_Recover = SceneKit.Prop("Prop_Recover", help1.transform, -5.6f, 0f, 20f);
         second.Prop_Recover.AddComponent<Prop_Recover>();
         second.Skill = scene.Buttons.PlayerSkill;
         second.Fly = scene.Buttons.PlayerFly;
