@@ -58,14 +58,17 @@ public class ChallengeScenes
                 Unlock cover = SceneKit.Sprite("Unlock", stage.transform, "lock_cover").gameObject.AddComponent<Unlock>();
                 cover.transform.localPosition = new Vector3(0f, 0f, -1f);
                 SceneKit.Box(cover.gameObject, 4f, 4f, false).gameObject.layer = SceneKit.UILayer;
-                cover.s = Unlock.Style.Star;
-                cover.UnlockTarget = 69;
+                cover.s = Unlock.Style.StageLv;
+                cover.Stage = 1;
+                cover.UnlockTarget = 1;
             }
         }
         choose.Stagenum[1].GetComponent<Collider>().enabled = false;
         choose.ArrowL = SceneKit.Button("ArrowL", choose.StageM.transform, challenge.ChooseLv, "MoveLeft", "BT_Down", null).gameObject;
+        choose.ArrowL.transform.localPosition = new Vector3(-3.2f, 0f, 0f);
         choose.ArrowR = SceneKit.Button("ArrowR", choose.StageM.transform, challenge.ChooseLv, "MoveRight", "BT_Down", null).gameObject;
-        SceneKit.Button("Bt_Home", choose.StageM.transform, buttonM, "HomeOnClick", "Bt_Down", null);
+        choose.ArrowR.transform.localPosition = new Vector3(3.2f, 0f, 0f);
+        SceneKit.Button("Bt_Home", choose.StageM.transform, buttonM, "HomeOnClick", "Bt_Down", null).transform.localPosition = new Vector3(-4.3f, 2.6f, 0f);
 
         choose.Lv = SceneKit.Off(SceneKit.Obj("Lv", challenge.ChooseLv.transform));
         tk2dUIItem back = SceneKit.Button("Bt_Back", choose.Lv.transform, challenge.ChooseLv, "BackClick", "BT_Down", null);

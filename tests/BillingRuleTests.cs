@@ -39,8 +39,16 @@ public class BillingRuleTests
             Assert.Equal(shields + 8, DateCtrl.Shield);
             Assert.Equal(clovers + 30 + 100, DateCtrl.Clover);
 
-            GameObject.Find("ButtonM").SendMessage("BuyStage");
+            ChallengeChoose.StageN = 0;
+            DateCtrl.StarNum[0] = DateCtrl.HStarNum[0] = 0;
+            SceneCtrl.Instance.OpenScene(SceneCtrl.SceneName.Main_Challenge);
+            Click("SceneM/Main_Challenge/ChooseLv/StageM/ArrowR");
+            Engine.Run(1f);
+            GameObject cover = GameObject.Find("SceneM/Main_Challenge/ChooseLv/StageM/Stage/Stage1/Unlock");
+            Click("SceneM/Main_Challenge/ChooseLv/StageM/Stage/Stage1/Lock/Bt_Buy");
             Assert.Equal(1, PlayerPrefs.GetInt("Challenge_LV1"));
+            Assert.False(cover.activeSelf);
+            Click("SceneM/Main_Challenge/ChooseLv/StageM/Stage/Stage1");
         }
         finally {
             PayController.Paid = false;

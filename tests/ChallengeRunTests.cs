@@ -5,22 +5,23 @@ public class ChallengeRunTests
     [Fact]
     public void MapShowsStagesLocksAndLevelPages()
     {
-        string data = HostRun.Played("Challenge_LV0", "3", "Challenge_Star02", "2", "Star0", "2");
-        string output = HostRun.Run(data, HostRun.ToHome + "tap Bt_Challenge;tap Gift/Bt_NO;wait 1;tap Bt_Challenge;wait 3;show;tap ArrowR;wait 1;tap Stage1;show;press 300 300;drag 600 300;lift;wait 1;tap Stage0;wait 3;show;"
+        string data = HostRun.Played("Challenge_LV0", "3", "Challenge_Star02", "2", "Star0", "68");
+        string output = HostRun.Run(data, HostRun.ToHome + "tap Bt_Challenge;tap Gift/Bt_NO;wait 1;tap Bt_Challenge;wait 3;show;tap ArrowR;wait 1;tap Stage1;show;tap ArrowL;wait 1;show;tap ArrowR;wait 1;press 300 300;drag 600 300;lift;wait 1;tap Stage0;wait 3;show;"
             + "tap StageLv0/Pages/Page0/Lv4;tap StageLv0/ArrowR;wait 1;show;key Escape;wait 3;show;key Escape;wait 3;show");
-        Assert.Contains("Stage0/StarNum = \"2/144\"", HostRun.Shown(output, 0));
-        Assert.Contains("Stage1/StarNum = \"2/69\"", HostRun.Shown(output, 1));
+        Assert.Contains("Stage0/StarNum = \"68/144\"", HostRun.Shown(output, 0));
+        Assert.Contains("Stage1/StarNum = \"68/69\"", HostRun.Shown(output, 1));
         Assert.DoesNotContain("StageM/Stage/Stage1,", HostRun.Shown(output, 1));
         Assert.Contains("Stage1/Lock/Bt_Buy", HostRun.Shown(output, 1));
-        string page = HostRun.Shown(output, 2);
+        Assert.Contains("StageM/Stage/Stage0,", HostRun.Shown(output, 2));
+        string page = HostRun.Shown(output, 3);
         Assert.Contains("Page0/Lv1 = #6", page);
         Assert.Contains("Page0/Lv2/star1 = #4", page);
         Assert.Contains("Page0/Lv2/star2 = #5", page);
         Assert.Contains("Page0/Lv4 = #7", page);
         Assert.Contains("cannot press SceneM/Main_Challenge/ChooseLv/Lv/StageLv0/Pages/Page0/Lv4: collider off", output);
-        Assert.Contains("StageLv0/ArrowL", HostRun.Shown(output, 3));
-        Assert.Contains("ChooseLv/StageM", HostRun.Shown(output, 4));
-        Assert.Contains("SceneM/Home,", HostRun.Shown(output, 5));
+        Assert.Contains("StageLv0/ArrowL", HostRun.Shown(output, 4));
+        Assert.Contains("ChooseLv/StageM", HostRun.Shown(output, 5));
+        Assert.Contains("SceneM/Home,", HostRun.Shown(output, 6));
         Assert.Contains("cannot press SceneM/Main_Challenge/ChooseLv/StageM/Stage/Stage1: covered by SceneM/Main_Challenge/ChooseLv/StageM/Stage/Stage1/Unlock", output);
         Assert.Contains("cannot press SceneM/Home/Bt_Challenge: covered by SystemModel/Cover", output);
         string unlocked = HostRun.Run(HostRun.Played("Star0", "69"), HostRun.ToMap + "tap ArrowR;wait 1;tap Stage1;wait 3;show");
