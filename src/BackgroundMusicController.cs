@@ -32,7 +32,7 @@ public class BackgroundMusicController
     void Awake() {
         StopCoroutine("BGM_Stop");
         Debug.Log("awake+++++++BackgroundMusicController");
-        if (instance == null) {
+        if (instance == null || instance == this) {
             instance = this;
             DontDestroyOnLoad(gameObject);
         }
@@ -60,9 +60,11 @@ public class BackgroundMusicController
 
     /// <summary>
     /// Volume is raised only when music is on, so a source muted by CheckBGMusicState stays at 0.
-    /// Passing the clip that is already playing does not restart it.
+    /// Passing the clip that is already playing does not restart it. A fade still running from Stop
+    /// ends here, so it cannot silence the new music.
     /// </summary>
     public void Play(AudioClip clip) {
+        StopCoroutine("BGM_Stop");
         if (PlayerPrefsController.Instance.bgMusicState == AudioState.turnOn) {
             audioSrc.volume = 0.8f;
         }
@@ -82,6 +84,7 @@ public class BackgroundMusicController
     }
 
     public void Play(AudioClip clip, float volume) {
+        StopCoroutine("BGM_Stop");
         if (PlayerPrefsController.Instance.bgMusicState == AudioState.turnOn) {
             audioSrc.volume = volume;
         }

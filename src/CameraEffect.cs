@@ -16,7 +16,7 @@ public class CameraEffect : MonoBehaviour {
 			Graphics.Blit(texture,destination,mat,0); 
 		} 
 	}
-	void OnDisabled(){
+	void OnDisable(){
 		texture.Release();
 	}
 }

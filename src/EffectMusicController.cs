@@ -33,7 +33,7 @@ public class EffectMusicController
     /// </summary>
     void Awake() {
         cameraTemp = GameObject.FindGameObjectWithTag("MainCamera");
-        if (instance == null) {
+        if (instance == null || instance == this) {
             instance = this;
             DontDestroyOnLoad(gameObject);  //可以不被下一場景刪掉
 

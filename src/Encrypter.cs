@@ -46,23 +46,26 @@ public class Encrypter
     {        
         MD5CryptoServiceProvider hashmd5 = new MD5CryptoServiceProvider();   
         byte[] keyhash = hashmd5.ComputeHash(original);   
+        hashmd5.Clear();
         hashmd5 = null;  
         return keyhash;
     }   
 
     public static byte[] Encrypt(byte[] original, byte[] key)   
     {      
-        TripleDESCryptoServiceProvider des = new TripleDESCryptoServiceProvider();  
+        using TripleDESCryptoServiceProvider des = new TripleDESCryptoServiceProvider();  
         des.Key = MakeMD5(key);   
         des.Mode = CipherMode.ECB;   
-        return des.CreateEncryptor().TransformFinalBlock(original, 0, original.Length);   
+        using ICryptoTransform encryptor = des.CreateEncryptor();
+        return encryptor.TransformFinalBlock(original, 0, original.Length);   
     }   
 
     public static byte[] Decrypt(byte[] encrypted, byte[] key)   
     {        
-        TripleDESCryptoServiceProvider des = new TripleDESCryptoServiceProvider();   
+        using TripleDESCryptoServiceProvider des = new TripleDESCryptoServiceProvider();   
         des.Key = MakeMD5(key);   
         des.Mode = CipherMode.ECB;   
-        return des.CreateDecryptor().TransformFinalBlock(encrypted, 0, encrypted.Length);   
+        using ICryptoTransform decryptor = des.CreateDecryptor();
+        return decryptor.TransformFinalBlock(encrypted, 0, encrypted.Length);   
     }   
 } 

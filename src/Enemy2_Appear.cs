@@ -8,6 +8,7 @@ public class Enemy2_Appear : MonoBehaviour {
 	public float Delay,CD;
 	float Appear_CD;
 	bool bo_Appear;
+	bool bo_End;
 	public AudioClip M_Enemy2_appear;
 	
 	void OnEnable()
@@ -15,6 +16,7 @@ public class Enemy2_Appear : MonoBehaviour {
 		GameEventManager.GameOver += GameOver;
 		GameEventManager.GameSuccess += GameSuccess;
 		bo_Appear = false;
+		bo_End = false;
 	}
 	
 	void OnDisable()
@@ -26,11 +28,13 @@ public class Enemy2_Appear : MonoBehaviour {
 	void GameSuccess()
 	{
 		bo_Appear = false;
+		bo_End = true;
 	}
 	
 	void GameOver()
 	{
 		bo_Appear = false;
+		bo_End = true;
 	}
 	
 	void Update()
@@ -38,7 +42,7 @@ public class Enemy2_Appear : MonoBehaviour {
 		if (Delay > 0)
 		{
 			Delay -= Time.deltaTime;
-		}else
+		}else if (!bo_End)
 		{
 			bo_Appear = true;
 		}

@@ -122,6 +122,8 @@ public class Enemy7 : MonoBehaviour {
 	
 	void OnTriggerExit(Collider other){
 		if (other.tag == "Player" && staytime >= 0 && PlayerCtrl.bo_alive) {
+			rigidbody.useGravity = false;
+			rigidbody.constraints = RigidbodyConstraints.FreezePositionZ|RigidbodyConstraints.FreezeRotation;
 			iTween.Stop(this.gameObject);
 			// When the player leaves, it drops again and repeats the gravity swing.
 			iTween.MoveTo(this.gameObject,iTween.Hash("y",height,"speed",appearspeed,"islocal",true,"easetype",iTween.EaseType.easeOutBack,"oncomplete","UseGravity","oncompletetarget",this.gameObject));

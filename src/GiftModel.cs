@@ -70,6 +70,7 @@ public class GiftModel : SingletonBehaviour<GiftModel>
 
     public void OnDisable()
     {
+        if (OnComplete != null) { OnComplete(); }
         OnComplete = null;
         mOpen = false;
     }

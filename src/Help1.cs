@@ -119,11 +119,11 @@ public class Help1 : MonoBehaviour
 	public PlayerCtrl Player;
 	
 	void Update(){
-		if( Input.GetKeyDown(KeyCode.I) ){
+		if( Input.GetKeyDown(KeyCode.I) && Player != null ){
 			Player.Still();
 		}
 	
-		if( Input.GetKeyDown(KeyCode.O) ){
+		if( Input.GetKeyDown(KeyCode.O) && Player != null ){
 			
 			Player.StillResume();
 		}
@@ -141,7 +141,7 @@ public class Help1 : MonoBehaviour
 		Occlusion.Instance.Show(2);
 		iTween.FadeTo(this.HelpT.gameObject,0f,1f);
 		yield return new WaitForSeconds(1.0f);
-		iTween.FadeTo(this.HelpT.gameObject,0,1f);
+		iTween.FadeTo(this.HelpT2.gameObject,1,1f);
 		yield return new WaitForSeconds(1f);
 		HelpT.text = "点击右屏施放技能来改变方向";
 		iTween.FadeTo(this.HelpT.gameObject,1,1f);

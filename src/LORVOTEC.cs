@@ -143,7 +143,7 @@ public class LORVOTEC : MonoBehaviour {
 
     public void ShowTip(string content)
     {
-        PayController.ShowTip("没有连接wifi, 无法签到");
+        PayController.ShowTip(content);
     }
 
     public void TJConfig() { }

@@ -20,8 +20,8 @@ public class Thistle_All : MonoBehaviour {
 		switch(ThistleCtrl.Thistle_Style)
 		{
 		case 0:
-			// Style 0 has no movement, so it is recycled almost at once; Thistle_num still stays
-			// counted.
+			// Style 0 has no movement, so it is released at once and recycled almost at once.
+			ThistleCtrl.Thistle_num--;
 			Invoke("disappear", 0.2f);
 			break;
 		case 1:

@@ -36,9 +36,8 @@ public class Tip : MonoBehaviour {
 	
 		text.color = new Color(text.color.r,text.color.g,text.color.b,value);
 		image.color = new Color(image.color.r,image.color.g,image.color.b,value);
-		// Called on every fade update, so destruction is scheduled again each frame. The last call
-		// lands about 0.5 s after the fade ends.
-		Destroy(gameObject,0.5f);
+		// The fade's last update (0) schedules the destruction, 0.5 s after the fade ends.
+		if (value <= 0f) Destroy(gameObject,0.5f);
     }
 
 

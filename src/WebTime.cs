@@ -45,7 +45,7 @@ public class WebTime : MonoBehaviour {
         {
             
             Debug.Log(www.error);
-            onComplete("0");
+            if (onComplete != null) onComplete("0");
         }
     }
     public void SpliitString(WWW www)
@@ -55,7 +55,7 @@ public class WebTime : MonoBehaviour {
         timeStamp = www.text.Remove(0, 2);
         timeStamp = timeStamp.Substring(0, 10);
         Debug.Log("time : " + timeStamp);
-        onComplete(timeStamp);
+        if (onComplete != null) onComplete(timeStamp);
     }
 
     public string ConvertOriginTime(string timeStamp)

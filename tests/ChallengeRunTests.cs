@@ -96,6 +96,10 @@ public class ChallengeRunTests
 
         output = HostRun.Run(HostRun.Played(), HostRun.StartLv1 + "tap Fly;wait 2;show");
         Assert.Contains("SceneM/End/Challenge", HostRun.Shown(output, 0));
+
+        output = HostRun.Run(HostRun.Played("Challenge_LV0", "2"), HostRun.ToLevels + "tap Lv2;wait 1;tap Bt_Start;wait 3;tap Fly;wait 12;show");
+        Assert.Contains("SceneM/End/Challenge", HostRun.Shown(output, 0));
+        Assert.Contains("spawned: Enemy2(Clone)\n", HostRun.Shown(output, 0));
     }
 
     [Fact]

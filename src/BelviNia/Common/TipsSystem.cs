@@ -98,7 +98,8 @@ namespace BelviNia.Common
 			// Text tips have no image. image can still hold a sprite from an earlier index tip.
 			if (image != null)
 				image.color = new Color (image.color.r, image.color.g, image.color.b, value);
-			Destroy (tipObj, 0.5f);
+			if (value <= 0f)
+				Destroy (tipObj, 0.5f);
 
 
 		}
