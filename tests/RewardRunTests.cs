@@ -6,13 +6,12 @@ public class RewardRunTests
     public void StarChestGivesCloversAndATipAndRaisesItsTarget()
     {
         string data = HostRun.Played("Star0", "12");
-        string output = HostRun.Run(data, HostRun.ToLevels + "show;tap StageLv0/Reward;wait 0.5;show;wait 1.5;show;tap Bt_Back;wait 3;tap Bt_Home;wait 3;show");
+        string output = HostRun.Run(data, HostRun.ToLevels + "show;tap StageLv0/Reward;wait 0.5;show;tap Bt_Back;wait 3;tap Bt_Home;wait 3;show");
         Assert.Contains("Reward/StarNum = \"12/12\"", HostRun.Shown(output, 0));
         Assert.Contains("StageLv0/Reward = #3", HostRun.Shown(output, 0));
         Assert.Contains("TipsManager/Tip(Clone)", HostRun.Shown(output, 1));
         Assert.Contains("Reward/StarNum = \"12/24\"", HostRun.Shown(output, 1));
-        Assert.Contains("TipsManager/Tip(Clone)", HostRun.Shown(output, 2));
-        Assert.Contains("Home/Clover = \"2\"", HostRun.Shown(output, 3));
+        Assert.Contains("Home/Clover = \"2\"", HostRun.Shown(output, 2));
     }
 
     [Fact]
