@@ -303,7 +303,7 @@ public class ButtonCtrl : MonoBehaviour {
 		{
 			SceneCtrl.Instance.CloseScene(SceneCtrl.SceneName.StartLvTip);
 			
-			SceneCtrl.Instance.gameObjs[2].GetComponent<EndCtrl>().DeadCount = 0;
+			SceneCtrl.Instance.gameObjs[(int)SceneCtrl.SceneName.End].GetComponent<EndCtrl>().DeadCount = 0;
 			
 			if(!mNext)
 			{ 

@@ -78,7 +78,7 @@ public class EndCtrl : MonoBehaviour {
 	}
 	
 	void ShowGiftAndShop(){		
-		if(!SceneCtrl.Instance.gameObjs[12].activeSelf && !SceneCtrl.Instance.gameObjs[1].activeSelf){
+		if(!SceneCtrl.Instance.gameObjs[(int)SceneCtrl.SceneName.Main_Spider].activeSelf && !SceneCtrl.Instance.gameObjs[(int)SceneCtrl.SceneName.Main_Thistle].activeSelf){
 			switch(DeadCount){
 			case 1:
 					break;

@@ -167,7 +167,7 @@ public class End_Prop : MonoBehaviour {
 	
 	void PropBuy(tk2dUIItem bt){
 		string propName = bt.gameObject.name.ToString();
-		if(SceneCtrl.Instance.gameObjs[14].activeSelf){
+		if(SceneCtrl.Instance.gameObjs[(int)SceneCtrl.SceneName.Home].activeSelf){
 			if(propName == "slower"){
 				if(DateCtrl.Coin >= 800){
 					DateCtrl.Coin -= 800;

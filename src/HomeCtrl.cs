@@ -92,7 +92,7 @@ public class HomeCtrl : MonoBehaviour {
     void ShowShop() {
         SingletonBehaviour<SystemModel>.Instance.ShowCover();
         SceneCtrl.Instance.OpenScene(SceneCtrl.SceneName.Prop);
-        SceneCtrl.Instance.gameObjs[7].GetComponent<End_Prop>().ShowShop();
+        SceneCtrl.Instance.gameObjs[(int)SceneCtrl.SceneName.Prop].GetComponent<End_Prop>().ShowShop();
     }
 
     /// <summary>
@@ -101,7 +101,7 @@ public class HomeCtrl : MonoBehaviour {
     void ShowCoin() {
         SingletonBehaviour<SystemModel>.Instance.ShowCover();
         SceneCtrl.Instance.OpenScene(SceneCtrl.SceneName.Prop);   
-        SceneCtrl.Instance.gameObjs[7].GetComponent<End_Prop>().ShowCoin();      
+        SceneCtrl.Instance.gameObjs[(int)SceneCtrl.SceneName.Prop].GetComponent<End_Prop>().ShowCoin();      
     }
 
     /// <summary>
