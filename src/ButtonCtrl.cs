@@ -85,10 +85,10 @@ public class ButtonCtrl : MonoBehaviour {
 	/// <summary>
 	/// 0 turns off the colliders on both player objects, and any other value turns them on.
 	/// </summary>
-	void CheckPlayerAll(int vaule)
+	void CheckPlayerAll(int value)
 	{
 		Debug.Log("CheckPlayerAll--");
-		if(vaule == 0)
+		if(value == 0)
 		{
 			Debug.Log("CheckPlayerAll  0");
 			PlayerFly.collider.enabled = false;

@@ -44,17 +44,17 @@ public class SignLocalData
         state.isCurrent = false;
         SignID Stateid=SignID.NULL;
         // The key is the prefix plus the day index, e.g. day 3 gives "sign_daystate_3".
-        string naem = DAYSINGSTATE + dayIndex;
-        if (PlayerPrefs.HasKey(naem))
+        string name = DAYSINGSTATE + dayIndex;
+        if (PlayerPrefs.HasKey(name))
         {
             // The stored int is cast straight back to SignID, so reordering the enum changes what
             // saved values mean.
-            Stateid = (SignID)(PlayerPrefs.GetInt(naem));
+            Stateid = (SignID)(PlayerPrefs.GetInt(name));
         }
         else
         {
             // A missing day is stored as NULL so later reads find the key.
-            PlayerPrefs.SetInt(naem, (int)Stateid);
+            PlayerPrefs.SetInt(name, (int)Stateid);
         }
         state.signID = Stateid;
         return state;     

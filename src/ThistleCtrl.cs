@@ -240,11 +240,11 @@ public class ThistleCtrl : MonoBehaviour
 	}
 
 	//依產生位置和種類挑選id
-	void Thistle_Appear(int Pa,int Tst)
+	void Thistle_Appear(int area,int style)
 	{        
 		// Must be set before Spawn, because the spawned thistle's OnEnable reads it straight away.
-		Thistle_Style = Tst; 
-		switch(Pa)
+		Thistle_Style = style; 
+		switch(area)
 		{
 		case 0:
 			Thistle_P = new Vector3(Random.Range(-3f, -1f), 4f, 0f);
@@ -266,7 +266,7 @@ public class ThistleCtrl : MonoBehaviour
 			break;
 		}
 
-		switch(Tst)
+		switch(style)
 		{
 		case 1:
 			Thistle1.Spawn(Thistle_P);

@@ -28,8 +28,8 @@ public class Thistle_left : MonoBehaviour {
 		{
 			Thorn_range.Add(i);
 		}
-		foreach (GameObject scripT in Thorns) {
-			scripT.SetActive(false);
+		foreach (GameObject thorn in Thorns) {
+			thorn.SetActive(false);
 		}
 	}
 	
@@ -117,8 +117,8 @@ public class Thistle_left : MonoBehaviour {
 	
 	/*陷阱撤离*/
 	void Thorn_disappear () {
-		foreach (GameObject sc in Thorns) {
-			sc.GetComponent<Collider>().enabled = false;
+		foreach (GameObject thorn in Thorns) {
+			thorn.GetComponent<Collider>().enabled = false;
 		}
 		// Stop the slide-in first so the two MoveTo tweens don't fight over x.
 		iTween.Stop(gameObject);
@@ -136,8 +136,8 @@ public class Thistle_left : MonoBehaviour {
 	}
 	
 	void Thorn_Clear () {
-		foreach (GameObject sc in Thorns) {
-			sc.SetActive(false);
+		foreach (GameObject thorn in Thorns) {
+			thorn.SetActive(false);
 		}
 	}
 	

@@ -27,8 +27,8 @@ public class Thistle_right : MonoBehaviour {
 			Thorn_range.Add(i);
 		}
 		
-		foreach (GameObject scripT in Thorns) {
-			scripT.SetActive(false);
+		foreach (GameObject thorn in Thorns) {
+			thorn.SetActive(false);
 		}
 	}
 	
@@ -113,8 +113,8 @@ public class Thistle_right : MonoBehaviour {
 	
 	/*陷阱撤离*/
 	void Thorn_disappear () {
-		foreach (GameObject sc in Thorns) {
-			sc.GetComponent<Collider>().enabled = false;
+		foreach (GameObject thorn in Thorns) {
+			thorn.GetComponent<Collider>().enabled = false;
 		}
 		// Stop the slide-in so it doesn't fight the slide-out.
 		iTween.Stop(gameObject);
@@ -132,8 +132,8 @@ public class Thistle_right : MonoBehaviour {
 	}
 	
 	void Thorn_Clear () {
-		foreach (GameObject sc in Thorns) {
-			sc.SetActive(false);
+		foreach (GameObject thorn in Thorns) {
+			thorn.SetActive(false);
 		}
 	}
 	
