@@ -166,7 +166,7 @@ public class End_Prop : MonoBehaviour {
 	}
 	
 	void PropBuy(tk2dUIItem bt){
-		string propName = bt.gameObject.name.ToString();
+		string propName = bt.gameObject.name;
 		if(SceneCtrl.Instance.gameObjs[(int)SceneCtrl.SceneName.Home].activeSelf){
 			if(propName == "slower"){
 				if(DateCtrl.Coin >= 800){

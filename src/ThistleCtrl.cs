@@ -100,7 +100,7 @@ public class ThistleCtrl : MonoBehaviour
 		// Flips between x 4 and -4, so score pickups alternate sides, starting at -4.
 		Coin_CloverX *= -1;
 		float Clover_y = Random.Range(-1.6f,2.6f);
-		score.Spawn(new Vector3((float)Coin_CloverX, Clover_y, 0f));
+		score.Spawn(new Vector3(Coin_CloverX, Clover_y, 0f));
 	}
 
 	void GameStart()

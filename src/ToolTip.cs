@@ -106,7 +106,7 @@ public class ToolTip : MonoBehaviour {
     {
         // The item is chosen by the button's GameObject name, so the buttons must be named slower,
         // shield or smaller.
-        string name = bt.gameObject.name.ToString();
+        string name = bt.gameObject.name;
         if (name == "slower" && !End_Prop.bo_slower)
         {
             // Spends one item only if the player has one and it is not already active. With none

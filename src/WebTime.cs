@@ -86,8 +86,6 @@ public class WebTime : MonoBehaviour {
     /// </summary>
     public int GetDaysCountWithTwoStamp(string firstStamp, string twoStamp)
     {
-        int daysCount = 0;      
-        daysCount= (int)(GetTimeWithTimeStamp(firstStamp)-GetTimeWithTimeStamp(twoStamp)).TotalDays;
-        return daysCount;
+        return (int)(GetTimeWithTimeStamp(firstStamp)-GetTimeWithTimeStamp(twoStamp)).TotalDays;
     }
 }

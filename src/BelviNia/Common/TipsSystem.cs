@@ -14,14 +14,13 @@ namespace BelviNia.Common
 		public Sprite[] images;
 		public void ShowTips (string name)
 		{
-			string tipName = name;
 			if (tipObj == null) {
 			
-				Init (tipName);
+				Init (name);
 			} else {
 				Destroy (tipObj);
 					
-				Init (tipName);
+				Init (name);
 			}
 		}
 
