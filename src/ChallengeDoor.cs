@@ -17,7 +17,7 @@ public class ChallengeDoor : MonoBehaviour {
 		iTween.Init(Door);
 	}
 	
-	void Date_Inital(){
+	void Date_Initial(){
 		
 		bo_open = false;
 		bo_enter = false;
@@ -30,7 +30,7 @@ public class ChallengeDoor : MonoBehaviour {
 	
 	void OnEnable(){
 		
-		Date_Inital();
+		Date_Initial();
 		
 	}
 	

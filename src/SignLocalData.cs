@@ -6,9 +6,9 @@ using UnityEngine;
 /// </summary>
 public class SignLocalData
 {
-    public const string FIRSTSINGTIME = "sign_firstsign";
-    public const string DAYSINGSTATE = "sign_daystate_";
-    public const string DAYSSINGCOUNT = "sign_daycount";
+    public const string FIRSTSIGNTIME = "sign_firstsign";
+    public const string DAYSIGNSTATE = "sign_daystate_";
+    public const string DAYSSIGNCOUNT = "sign_daycount";
 
     /// <summary>
     /// 获取首签日期
@@ -17,13 +17,13 @@ public class SignLocalData
     {
         // On the first read the default "0" is also written, so the key exists afterwards.
         string time = "0";
-        if (PlayerPrefs.HasKey(FIRSTSINGTIME))
+        if (PlayerPrefs.HasKey(FIRSTSIGNTIME))
         {
-            time = PlayerPrefs.GetString(FIRSTSINGTIME);
+            time = PlayerPrefs.GetString(FIRSTSIGNTIME);
         }
         else
         {
-            PlayerPrefs.SetString(FIRSTSINGTIME, time);
+            PlayerPrefs.SetString(FIRSTSIGNTIME, time);
         }
         return time;
     }
@@ -32,7 +32,7 @@ public class SignLocalData
     /// </summary>
     public static void SaveFirstSign(string time)
     {
-        PlayerPrefs.SetString(FIRSTSINGTIME, time);
+        PlayerPrefs.SetString(FIRSTSIGNTIME, time);
     }
 
     /// <summary>
@@ -44,7 +44,7 @@ public class SignLocalData
         state.isCurrent = false;
         SignID Stateid=SignID.NULL;
         // The key is the prefix plus the day index, e.g. day 3 gives "sign_daystate_3".
-        string name = DAYSINGSTATE + dayIndex;
+        string name = DAYSIGNSTATE + dayIndex;
         if (PlayerPrefs.HasKey(name))
         {
             // The stored int is cast straight back to SignID, so reordering the enum changes what
@@ -65,7 +65,7 @@ public class SignLocalData
     /// </summary>
     public static void SaveDaysState(int dayIndex, SignState state)
     {
-        string name = DAYSINGSTATE + dayIndex;
+        string name = DAYSIGNSTATE + dayIndex;
         PlayerPrefs.SetInt(name, (int)state.signID);
     }
 
@@ -75,14 +75,14 @@ public class SignLocalData
     public static int GetDaysCount()
     {
         int count = 0;
-        if (PlayerPrefs.HasKey(DAYSSINGCOUNT))
+        if (PlayerPrefs.HasKey(DAYSSIGNCOUNT))
         {
-            count = PlayerPrefs.GetInt(DAYSSINGCOUNT);
+            count = PlayerPrefs.GetInt(DAYSSIGNCOUNT);
         }
         else
         {
             // A missing count is stored as 0.
-            PlayerPrefs.SetInt(DAYSSINGCOUNT, count);
+            PlayerPrefs.SetInt(DAYSSIGNCOUNT, count);
 
         }
         return count;
@@ -92,6 +92,6 @@ public class SignLocalData
     /// </summary>
     public static void SaveDaysCount(int count)
     {
-        PlayerPrefs.SetInt(DAYSSINGCOUNT, count);
+        PlayerPrefs.SetInt(DAYSSIGNCOUNT, count);
     }
 }

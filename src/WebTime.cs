@@ -36,11 +36,11 @@ public class WebTime : MonoBehaviour {
         {
             if (string.IsNullOrEmpty(www.error))
             {
-                SpliitString(www);
+                SplitString(www);
             }
         }
         // Any request error reports "0" to the caller. A successful response is handled by
-        // SpliitString.
+        // SplitString.
         if (www.error != null)
         {
             
@@ -48,7 +48,7 @@ public class WebTime : MonoBehaviour {
             if (onComplete != null) onComplete("0");
         }
     }
-    public void SpliitString(WWW www)
+    public void SplitString(WWW www)
     {
         // Skips the first two characters of the body and keeps the next ten digits as the seconds
         // timestamp.
