@@ -34,9 +34,9 @@ public class Move : MonoBehaviour
 	{
 		// Only linear is handled by the switch and cubic and quad by the ifs; outin starts no
 		// tween, so the cycle stops at once.
-		switch((int)style)
+		switch(style)
 		{
-		case 0:iTween.MoveTo(gameObject,iTween.Hash("position",TargetPositon,"speed",speed,"easetype",iTween.EaseType.linear
+		case Style.linear:iTween.MoveTo(gameObject,iTween.Hash("position",TargetPositon,"speed",speed,"easetype",iTween.EaseType.linear
 		       ,"oncompletetarget",gameObject,"oncomplete","BackCD"));
 			break;
 		}
@@ -83,9 +83,9 @@ public class Move : MonoBehaviour
 	
 	private void MoveBack()
 	{
-		switch((int)style)
+		switch(style)
 		{
-		case 0:iTween.MoveTo(gameObject,iTween.Hash("position",StartPosition,"speed",speed_back,"easetype",iTween.EaseType.linear
+		case Style.linear:iTween.MoveTo(gameObject,iTween.Hash("position",StartPosition,"speed",speed_back,"easetype",iTween.EaseType.linear
 		       ,"oncompletetarget",gameObject,"oncomplete","CD"));
 			break;
 		}
